@@ -524,11 +524,11 @@ public partial class MainPage : ContentPage
 			etryPinName.Text = MyPinName[flagSeletedMyPin];
 			lblDistMyPin.Text = "--";
 
-			if (latMyPin - location.Latitude < 0)
+			if (myPinLa[flagSeletedMyPin] - location.Latitude < 0)
 			{
 				pinLimiter += 48;
 			}
-			else if (latMyPin - location.Latitude > 0)
+			else if (myPinLa[flagSeletedMyPin] - location.Latitude > 0)
 			{
 				pinLimiter += 48;
 			}
@@ -550,7 +550,7 @@ public partial class MainPage : ContentPage
 					lblDistance.Text = "--";
 				}
 			}
-			flagBorderMyPin = 1;
+			flagMyPin = 0;
 			await borderDistMyPin.ScaleTo(1, 250);
 			borderDistMyPin.IsEnabled = true;
 		}

@@ -1,4 +1,3 @@
-using GoogleMaps;
 using Microsoft.Maui.Controls;
 using Microsoft.Maui.Maps;
 using Microsoft.Maui.Controls.Maps;
@@ -19,7 +18,7 @@ using FFImageLoading.Maui;
 using Google.Cloud.Firestore;
 using Microsoft.Maui.Controls.PlatformConfiguration;
 using Microsoft.Maui.Platform;
-using Interfaces;
+using LocoMark.Classes;
 using Microsoft.Maui.ApplicationModel.Communication;
 using Location = Microsoft.Maui.Devices.Sensors.Location;
 using Microsoft.Maui.ApplicationModel;
@@ -82,14 +81,14 @@ namespace LocoMark
         {
             try
             {
+                if (flagPathStart == 2) { ExitClicked(sender, args); return; }
+                borderPathMain.TranslationX = 0;
+                await borderPathMain.ScaleTo(1, 250);
+                borderPathMain.IsEnabled = true;
+
                 if (found == true)
                 {
                     startAssignLocation = location;
-
-                    for (int x = 1; x < 7; x++)
-                    {
-                        fileXP[x] = Path.Combine(FileSystem.AppDataDirectory, "fileXP_" + imgUrl[x] + ".txt");
-                    }
 
                     for (int x = 1; x < 7; x++)
                     {
@@ -134,7 +133,7 @@ namespace LocoMark
 
                     flagPathStart = 0;
 
-                    await ibtnPoint[(int)ImagesPerPattern - 1].ScaleTo(1, 5, 1);
+                    await ibtnPoint[(int)ImagesPerPattern - 1].ScaleTo(1, 5);
 
                     var first = ibtnPoint[(int)ImagesPerPattern - 1];
                     for (int i = (int)ImagesPerPattern - 1; i > 0; i--)
@@ -193,15 +192,15 @@ namespace LocoMark
                         switch (shapeColor)
                         {
                             case 0:
-                                imgShape[x + 1].Foreground = Color.FromRgb(0, 255 - greenCal - 50, 0);
+                                imgShape[x + 1].BackgroundColor = Color.FromRgb(0, 255 - greenCal - 50, 0);
                                 startColor = Color.FromRgb(255, 255 - greenCal - 50, 0);
                                 break;
                             case 1:
-                                imgShape[x + 1].Foreground = Color.FromRgb(greenCal + 50, 255, blueCal + 50);
+                                imgShape[x + 1].BackgroundColor = Color.FromRgb(greenCal + 50, 255, blueCal + 50);
                                 startColor = Color.FromRgb(greenCal + 50, 255, blueCal + 50);
                                 break;
                             case 2:
-                                imgShape[x + 1].Foreground = Color.FromRgb(greenCal + 50, 255, blueCal + 50);
+                                imgShape[x + 1].BackgroundColor = Color.FromRgb(greenCal + 50, 255, blueCal + 50);
                                 startColor = Color.FromRgb(greenCal + 50, 255, blueCal + 50);
                                 break;
                         }
@@ -270,10 +269,14 @@ namespace LocoMark
                     Location[1] = first9;
                     startLocationArray[1] = firstA;
                 }
+
+                for (int x = 1; x < 21; x++)
+                {
+                    fileXP[x] = Path.Combine(FileSystem.AppDataDirectory, $"ScoreXP{x}.txt");
+                }
             }
             catch { }
         }
-        bool found;
         private async Task<bool> AnimRadar()
         {
             imgRadar.Rotation = 0;

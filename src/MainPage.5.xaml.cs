@@ -237,6 +237,7 @@ public partial class MainPage : ContentPage
         {
             MainGrid.Children.Remove(GridMenu);
             await Preferences();
+            if (flagT == 1) await OpenMenu(); else MainGrid.Children.Remove(GridPref);
         }
         catch { }
     }
@@ -306,7 +307,7 @@ public partial class MainPage : ContentPage
         }
         else
         {
-            MainGrid.Children.Add(GridMenu);
+            await CloseMenu();
             Grid.SetRow(GridMenu, 2);
         }
 
@@ -317,7 +318,7 @@ public partial class MainPage : ContentPage
     public async void MyListClicked(object sender, EventArgs args)
     {
         MainGrid.Children.Remove(GridMenu);
-        await Shell.Current.GoToAsync("ListPage");
+        BtnMenuOpen_Clicked(sender, args);
     }
 
     private void IbtnAgreeExit_Clicked(object sender, EventArgs e)
@@ -360,7 +361,9 @@ public partial class MainPage : ContentPage
             {
                 if (DeviceInfo.Current.Platform == DevicePlatform.Android)
                 {
+#if ANDROID
                     Android.OS.Process.KillProcess(Android.OS.Process.MyPid());
+#endif
                 }
                 else
                 {

@@ -13,7 +13,6 @@ namespace LocoMark;
 
 public partial class MainPage : ContentPage
 {
-    int flagPage = 0;
     private async Task CloseMenu()
     {
 

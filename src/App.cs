@@ -1,0 +1,9 @@
+namespace LocoMark;
+
+public class App : Application
+{
+	public App()
+	{
+		MainPage = new AppShell();
+	}
+}
