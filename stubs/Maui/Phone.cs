@@ -181,7 +181,8 @@ namespace Microsoft.Maui.Devices
             return false;
         }
 
-        // Prints the current page's visible views, one a line: name, type and its Text/Value/Source.
+        // Prints the current page's visible views, one a line: name, type and its Text/Value/Source
+        // (a Border's stroke colour, a Map's type and the region it was last moved to).
         void Show()
         {
             var names = new Dictionary<object, string>(ReferenceEqualityComparer.Instance);
@@ -208,6 +209,7 @@ namespace Microsoft.Maui.Devices
                     Slider s => s.Value.ToString(Inv),
                     Image i => i.Source?.ToString(),
                     ImageButton i => i.Source?.ToString(),
+                    Border b => (b.Stroke as SolidColorBrush)?.Color.ToArgbHex(true),
                     Map m => m.MapType + (m.VisibleRegion == null ? "" : string.Format(Inv, " centre {0},{1} radius {2}km",
                         m.VisibleRegion.Center.Latitude, m.VisibleRegion.Center.Longitude, m.VisibleRegion.Radius.Kilometers)),
                     _ => null,
