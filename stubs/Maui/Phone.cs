@@ -58,7 +58,7 @@ namespace Microsoft.Maui.Devices
 
         internal Task<bool> Alert(string title, string message, string accept, string cancel)
         {
-            Print($"alert: {title} | {message} | {(accept == null ? "" : accept + " / ")}{cancel}");
+            Print($"alert: {title} | {message?.Replace("\n", "\\n")} | {(accept == null ? "" : accept + " / ")}{cancel}");
             return Task.FromResult(accept != null && Answer() == accept);
         }
 
@@ -182,7 +182,7 @@ namespace Microsoft.Maui.Devices
         }
 
         // Prints the current page's visible views, one a line: name, type and its Text/Value/Source
-        // (a Border's stroke colour, a Map's type and the region it was last moved to).
+        // (a Border's stroke colour, a Map's type and the region it was last moved to), and how far it has turned.
         void Show()
         {
             var names = new Dictionary<object, string>(ReferenceEqualityComparer.Instance);
@@ -215,8 +215,10 @@ namespace Microsoft.Maui.Devices
                     _ => null,
                 };
                 var printed = view != Page && (name != null || !string.IsNullOrEmpty(detail));
+                var turned = view.Rotation != 0 || view.RotationX != 0 || view.RotationY != 0
+                    ? string.Format(Inv, " (turned {0:0.#},{1:0.#},{2:0.#})", view.Rotation, view.RotationX, view.RotationY) : "";
                 if (printed)
-                    Print($"{new string(' ', 2 * depth)}{name ?? "-"} {view.GetType().Name}{(detail == null ? "" : ": " + detail.Replace("\n", "\\n"))}");
+                    Print($"{new string(' ', 2 * depth)}{name ?? "-"} {view.GetType().Name}{(detail == null ? "" : ": " + detail.Replace("\n", "\\n"))}{turned}");
                 var children = view switch
                 {
                     Layout layout => layout.Children.Cast<VisualElement>(),
