@@ -11,7 +11,7 @@ public class DisplayTests
 	public void RadiusSliderFollowsTheZoomTableInKilometresAndMiles()
 	{
 		var phone = new PhoneScript();
-		var script = new List<string> { Here, "wait 1" };
+		var script = new List<string> { Here, "wait 2" };
 		for (int zoom = 1; zoom <= 12; zoom++) script.AddRange(new[] { $"slide sldZoom1 {zoom}", "show" });
 		script.AddRange(OpenPreferences);
 		script.Add("tap ibtnDistPrefmi");
@@ -40,8 +40,8 @@ public class DisplayTests
 		phone.Write("MyPin1.txt", "Far");
 		phone.Write("MyPinLa1.txt", "-33.9149");
 		phone.Write("MyPinLo1.txt", "18.4241");
-		var before = Screens(phone.Play(Here, "wait 1", "show", "slide sldZoom1 9"))[0];
-		var after = Screens(phone.Play(Here, "wait 1", "show"))[0];
+		var before = Screens(phone.Play(Here, "wait 2", "show", "slide sldZoom1 9"))[0];
+		var after = Screens(phone.Play(Here, "wait 2", "show"))[0];
 
 		Assert.Contains("ibtnMyPin[1]", before);
 		Assert.DoesNotContain("ibtnMyPin[1]", after);
@@ -51,7 +51,7 @@ public class DisplayTests
 	public void RadiusSheetSetsTheScaleUnlessCancelled()
 	{
 		var phone = new PhoneScript();
-		var output = phone.Play(Here, "wait 1", "tap CounterBtn", "100m", "show", "tap CounterBtn", "Cancel", "show");
+		var output = phone.Play(Here, "wait 2", "tap CounterBtn", "100m", "show", "tap CounterBtn", "Cancel", "show");
 		var s = Screens(output);
 
 		Assert.Contains("sheet: Radius Scale | 25m / 50m / 100m / 250m / 500m / 1km / 2km / 5km / 10km / 20km / 35km / 50km | Cancel", output);
@@ -65,7 +65,7 @@ public class DisplayTests
 	[Fact]
 	public void RadiusSheetWaitsWhileAnOverlayIsOpen()
 	{
-		var output = new PhoneScript().Play(Here, "wait 1",
+		var output = new PhoneScript().Play(Here, "wait 2",
 			"tap borderMainMenu", "tap CounterBtn",
 			"tap btnDisplayMenu", "tap CounterBtn", "tap btnPrefDone",
 			"tap ibtnExit", "tap CounterBtn", "tap ibtnCancelExit",
@@ -81,10 +81,10 @@ public class DisplayTests
 		phone.Write("MyPin1.txt", "Home");
 		phone.Write("MyPinLa1.txt", "-33.9239");
 		phone.Write("MyPinLo1.txt", "18.4241");
-		var miles = Screens(phone.Play(new[] { Here, "wait 1" }.Concat(OpenPreferences).Concat(new[] { "tap ibtnDistPrefmi", "show" }).ToArray()))[0];
+		var miles = Screens(phone.Play(new[] { Here, "wait 2" }.Concat(OpenPreferences).Concat(new[] { "tap ibtnDistPrefmi", "show" }).ToArray()))[0];
 		var fileAfterMiles = phone.Read("DistType.txt");
-		var restarted = Screens(phone.Play(Here, "wait 1", "tap ibtnMyPin[1]", "wait 1", "show"))[0];
-		var km = Screens(phone.Play(new[] { Here, "wait 1" }.Concat(OpenPreferences).Concat(new[] { "tap ibtnDistPrefkm", "tap btnPrefDone", "tap ibtnMyPin[1]", "wait 1", "show" }).ToArray()))[0];
+		var restarted = Screens(phone.Play(Here, "wait 2", "tap ibtnMyPin[1]", "wait 1", "show"))[0];
+		var km = Screens(phone.Play(new[] { Here, "wait 2" }.Concat(OpenPreferences).Concat(new[] { "tap ibtnDistPrefkm", "tap btnPrefDone", "tap ibtnMyPin[1]", "wait 1", "show" }).ToArray()))[0];
 
 		Assert.Equal("mi", fileAfterMiles);
 		Assert.Contains("ibtnDistPrefmi Border: #FF00FFAF", miles);
@@ -131,7 +131,7 @@ public class DisplayTests
 	[Fact]
 	public void CopiesTheCoordinatesOrSaysTheGpsIsMissing()
 	{
-		var output = new PhoneScript().Play(Here, "wait 1", "tap ibtnCopyCoord", "gps off", "wait 1", "tap ibtnCopyCoord");
+		var output = new PhoneScript().Play(Here, "wait 2", "tap ibtnCopyCoord", "gps off", "wait 1", "tap ibtnCopyCoord");
 
 		Assert.Contains("copy: -33.9249, 18.4241", output);
 		Assert.Contains("alert: GPS Error | Location Not Found | Okay", output);

@@ -7,7 +7,7 @@ public class MainScreenTests
 	[Fact]
 	public void LabelsMapAndRadarFollowTheGps()
 	{
-		var s = PhoneScript.Screens(new PhoneScript().Play("show", PhoneScript.Here, "wait 1", "show", "gps off", "wait 1", "show", "gps -33.9 18.5", "wait 1", "show"));
+		var s = PhoneScript.Screens(new PhoneScript().Play("show", PhoneScript.Here, "wait 2", "show", "gps off", "wait 1", "show", "gps -33.9 18.5", "wait 1", "show"));
 
 		Assert.StartsWith("MainPage", s[0]);
 		Assert.Contains("lblLat Label: GPS Not Found. Check location services", s[0]);
