@@ -270,6 +270,7 @@ namespace LocoMark
                     startLocationArray[1] = firstA;
                 }
 
+                //the shuffle moves fileXP with the points: each tile keeps its own ScoreXP file
                 for (int x = 1; x < 21; x++)
                 {
                     fileXP[x] = Path.Combine(FileSystem.AppDataDirectory, $"ScoreXP{x}.txt");

@@ -139,7 +139,6 @@ namespace Microsoft.Maui.Controls
         public RowDefinitionCollection RowDefinitions { get; set; } = new();
         public ColumnDefinitionCollection ColumnDefinitions { get; set; } = new();
         public static void SetRow(BindableObject bindable, int value) => bindable.Attached["Grid.Row"] = value;
-        public static int GetRow(BindableObject bindable) => bindable.Attached.TryGetValue("Grid.Row", out var row) ? (int)row : 0;
         public static void SetColumn(BindableObject bindable, int value) => bindable.Attached["Grid.Column"] = value;
     }
 
@@ -155,13 +154,11 @@ namespace Microsoft.Maui.Controls
         public string Text { get; set; }
         public double FontSize { get; set; }
         public FontAttributes FontAttributes { get; set; }
-        public Color TextColor { get; set; }
     }
 
     public class Button : View
     {
         public string Text { get; set; }
-        public double FontSize { get; set; }
         public FontAttributes FontAttributes { get; set; }
         public Color TextColor { get; set; }
         public ImageSource ImageSource { get; set; }
@@ -233,7 +230,6 @@ namespace Microsoft.Maui.Controls
             set { var old = text; text = value; if (old != value) TextChanged?.Invoke(this, new TextChangedEventArgs(old, value)); }
         }
         public string Placeholder { get; set; }
-        public Color TextColor { get; set; }
         public event EventHandler<TextChangedEventArgs> TextChanged;
     }
 
@@ -277,14 +273,8 @@ namespace Microsoft.Maui.Controls
 
     public class TapGestureRecognizer : GestureRecognizer
     {
-        public ICommand Command { get; set; }
-        public object CommandParameter { get; set; }
         public event EventHandler<TappedEventArgs> Tapped;
-        internal void SendTapped(View sender)
-        {
-            Tapped?.Invoke(sender, new TappedEventArgs(CommandParameter));
-            if (Command?.CanExecute(CommandParameter) == true) Command.Execute(CommandParameter);
-        }
+        internal void SendTapped(View sender) => Tapped?.Invoke(sender, new TappedEventArgs(null));
     }
 
     [Flags] public enum SwipeDirection { Right = 1, Left = 2, Up = 4, Down = 8 }

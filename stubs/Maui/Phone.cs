@@ -21,7 +21,7 @@ namespace Microsoft.Maui.Devices
         readonly TextWriter output;
         Application application;
 
-        public static Phone Current { get; private set; }
+        public static new Phone Current { get; private set; }
         public bool Ended { get; private set; }
         Page Page => application.MainPage is Shell shell ? shell.CurrentPage : application.MainPage;
 
