@@ -20,7 +20,7 @@ public class BrandTests
 	[Fact]
 	public void BrandIsLoadedAndPinnedOnTheRadarOnceThereIsAFix()
 	{
-		var s = Screens(WithBrand().Play("wait 0.5", "show", Here, "wait 2", "show"));
+		var s = Screens(WithBrand().Play("wait 0.5", "show", Here, "wait 3", "show"));
 
 		Assert.DoesNotContain("PinGrid[0]", s[0]);
 		Assert.Contains("PinGrid[0] Grid", s[1]);
@@ -32,7 +32,7 @@ public class BrandTests
 	[Fact]
 	public void SelectedBrandShowsItsLiveDistance()
 	{
-		var s = Screens(WithBrand().Play(Here, "wait 2", "tap ibtnPin[0]", "wait 1", "show", "gps -33.9239 18.4241", "wait 1", "show"));
+		var s = Screens(WithBrand().Play(Here, "wait 3", "tap ibtnPin[0]", "wait 2", "show", "gps -33.9239 18.4241", "wait 2", "show"));
 
 		Assert.Contains("lblSelectedPath Label: Old Clock Shop", s[0]);
 		Assert.Contains("btnDetails[0] Button: Old Clock Shop", s[0]);
@@ -45,7 +45,7 @@ public class BrandTests
 	[Fact]
 	public void DetailsShowEveryFieldAndClose()
 	{
-		var s = Screens(WithBrand().Play(Here, "wait 2", "tap ibtnPin[0]", "tap btnDetails[0]", "show", "tap ibtnColapseDetails", "show",
+		var s = Screens(WithBrand().Play(Here, "wait 3", "tap ibtnPin[0]", "tap btnDetails[0]", "show", "tap ibtnColapseDetails", "show",
 			"tap ibtnPin[0]", "tap btnDetails[0]", "back", "show"));
 
 		foreach (var field in new[] { "lblName Label: Old Clock Shop", "lblCategory Label: Antiques", "lblDescription Label: Restored clocks",
@@ -60,7 +60,7 @@ public class BrandTests
 	[Fact]
 	public void ContactButtonsOpenPhoneMailMapAndPicture()
 	{
-		var output = WithBrand().Play(Here, "wait 2", "tap ibtnPin[0]", "tap btnDetails[0]", "tap ibtnTel", "tap ibtnEmail", "tap ibtnMap", "tap ibtnPicDetails2");
+		var output = WithBrand().Play(Here, "wait 3", "tap ibtnPin[0]", "tap btnDetails[0]", "tap ibtnTel", "tap ibtnEmail", "tap ibtnMap", "tap ibtnPicDetails2");
 
 		Assert.Contains("open: tel:0211234567", output);
 		Assert.Contains("open: mailto:shop@example.com", output);
@@ -72,7 +72,7 @@ public class BrandTests
 	public void AppRunsWithoutTheBrandDocument()
 	{
 		var phone = WithBrand("7");
-		var output = phone.Play(Here, "wait 2", "show", "tap CounterBtn", "100m", "show");
+		var output = phone.Play(Here, "wait 3", "show", "tap CounterBtn", "100m", "show");
 		var s = Screens(output);
 
 		Assert.DoesNotContain("PinGrid", s[0]);

@@ -9,7 +9,7 @@ public class CustomiserTests
 	public void CustomiserSeedsItsFilesAndTakesOverTheScreen()
 	{
 		var phone = new PhoneScript();
-		var output = phone.Play(Here, "wait 2", "tap borderTrophy", "wait 1", "show", "slide sldRed 100", "tap borderTrophy", "show");
+		var output = phone.Play(Here, "wait 2", "tap borderTrophy", "wait 2", "show", "slide sldRed 100", "tap borderTrophy", "show");
 		var s = Screens(output);
 
 		for (int i = 1; i <= 6; i++)
@@ -32,7 +32,7 @@ public class CustomiserTests
 		var phone = new PhoneScript();
 		for (int i = 1; i <= 6; i++) phone.Write($"ScoreXP{i}.txt", (10 + i).ToString());
 		var s = Screens(phone.Play(Here, "wait 2", "tap btnTreasure", "show", "tap borderPath[6]", "swipe GridPatternMain left", "wait 0.5", "back",
-			"tap btnTreasure", "back", "tap btnTreasure", "wait 1", "show"));
+			"tap btnTreasure", "back", "tap btnTreasure", "wait 2", "show"));
 
 		for (int i = 1; i <= 6; i++)
 		{

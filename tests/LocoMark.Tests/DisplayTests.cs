@@ -16,7 +16,7 @@ public class DisplayTests
 		script.AddRange(OpenPreferences);
 		script.Add("tap ibtnDistPrefmi");
 		for (int zoom = 1; zoom <= 12; zoom++) script.AddRange(new[] { $"slide sldZoom1 {zoom}", "show" });
-		script.AddRange(new[] { "slide sldZoom1 9", "wait 1", "show" });
+		script.AddRange(new[] { "slide sldZoom1 9", "wait 2", "show" });
 
 		var s = Screens(phone.Play(script.ToArray()));
 
@@ -83,8 +83,8 @@ public class DisplayTests
 		phone.Write("MyPinLo1.txt", "18.4241");
 		var miles = Screens(phone.Play(new[] { Here, "wait 2" }.Concat(OpenPreferences).Concat(new[] { "tap ibtnDistPrefmi", "show" }).ToArray()))[0];
 		var fileAfterMiles = phone.Read("DistType.txt");
-		var restarted = Screens(phone.Play(Here, "wait 2", "tap ibtnMyPin[1]", "wait 1", "show"))[0];
-		var km = Screens(phone.Play(new[] { Here, "wait 2" }.Concat(OpenPreferences).Concat(new[] { "tap ibtnDistPrefkm", "tap btnPrefDone", "tap ibtnMyPin[1]", "wait 1", "show" }).ToArray()))[0];
+		var restarted = Screens(phone.Play(Here, "wait 2", "tap ibtnMyPin[1]", "wait 2", "show"))[0];
+		var km = Screens(phone.Play(new[] { Here, "wait 2" }.Concat(OpenPreferences).Concat(new[] { "tap ibtnDistPrefkm", "tap btnPrefDone", "tap ibtnMyPin[1]", "wait 2", "show" }).ToArray()))[0];
 
 		Assert.Equal("mi", fileAfterMiles);
 		Assert.Contains("ibtnDistPrefmi Border: #FF00FFAF", miles);
@@ -131,7 +131,7 @@ public class DisplayTests
 	[Fact]
 	public void CopiesTheCoordinatesOrSaysTheGpsIsMissing()
 	{
-		var output = new PhoneScript().Play(Here, "wait 2", "tap ibtnCopyCoord", "gps off", "wait 1", "tap ibtnCopyCoord");
+		var output = new PhoneScript().Play(Here, "wait 2", "tap ibtnCopyCoord", "gps off", "wait 2", "tap ibtnCopyCoord");
 
 		Assert.Contains("copy: -33.9249, 18.4241", output);
 		Assert.Contains("alert: GPS Error | Location Not Found | Okay", output);

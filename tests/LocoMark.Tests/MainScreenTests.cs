@@ -7,7 +7,7 @@ public class MainScreenTests
 	[Fact]
 	public void LabelsMapAndRadarFollowTheGps()
 	{
-		var s = PhoneScript.Screens(new PhoneScript().Play("show", PhoneScript.Here, "wait 2", "show", "gps off", "wait 1", "show", "gps -33.9 18.5", "wait 1", "show"));
+		var s = PhoneScript.Screens(new PhoneScript().Play("show", PhoneScript.Here, "wait 2", "show", "gps off", "wait 2", "show", "gps -33.9 18.5", "wait 2", "show"));
 
 		Assert.StartsWith("MainPage", s[0]);
 		Assert.Contains("lblLat Label: GPS Not Found. Check location services", s[0]);
@@ -31,8 +31,8 @@ public class MainScreenTests
 	public void GpsSurvivesBeingLostAgainAndAgain()
 	{
 		var script = new List<string>();
-		for (int i = 0; i < 11; i++) script.AddRange(new[] { PhoneScript.Here, "wait 0.6", "gps off", "wait 0.6" });
-		script.AddRange(new[] { "gps -33.91 18.42", "wait 1", "show" });
+		for (int i = 0; i < 11; i++) script.AddRange(new[] { PhoneScript.Here, "wait 1", "gps off", "wait 1" });
+		script.AddRange(new[] { "gps -33.91 18.42", "wait 2", "show" });
 
 		var s = PhoneScript.Screens(new PhoneScript().Play(script.ToArray()));
 

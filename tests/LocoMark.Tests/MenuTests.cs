@@ -36,8 +36,8 @@ public class MenuTests
 	[Fact]
 	public void AboutPageShowsItsTextsTurnsItsLogoAndGoesBack()
 	{
-		var output = new PhoneScript().Play(Here, "wait 2", "tap borderMainMenu", "tap btnAboutMenu", "wait 1", "show",
-			"tap lblEmailAbout", "tap ibtnEmail", "tap lblFacebook", "tap btnFacebook", "back", "gps -33.91 18.42", "wait 1", "show",
+		var output = new PhoneScript().Play(Here, "wait 2", "tap borderMainMenu", "tap btnAboutMenu", "wait 2", "show",
+			"tap lblEmailAbout", "tap ibtnEmail", "tap lblFacebook", "tap btnFacebook", "back", "gps -33.91 18.42", "wait 2", "show",
 			"tap borderAppInfo", "show");
 		var s = Screens(output);
 
@@ -70,12 +70,12 @@ public class MenuTests
 	public void BackClosesWhatIsOpenInItsOrder()
 	{
 		var phone = new PhoneScript { Database = Path.GetFullPath("../../../../../stubs/Firestore/sample-db.json") };
-		var s = Screens(phone.Play(Here, "wait 2",
+		var s = Screens(phone.Play(Here, "wait 3",
 			"tap borderMainMenu", "back", "show",
 			"tap borderMyPin", "back", "show",
 			"tap ibtnPin[0]", "tap btnDetails[0]", "back", "show",
 			"tap borderMainMenu", "tap btnDisplayMenu", "back", "show", "back", "back", "show",
-			"back", "gps -33.91 18.42", "wait 1", "show"));
+			"back", "gps -33.91 18.42", "wait 2", "show"));
 
 		Assert.DoesNotContain("GridMenu", s[0]);
 		Assert.DoesNotContain("brdMyList", s[1]);

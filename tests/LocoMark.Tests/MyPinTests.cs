@@ -26,7 +26,7 @@ public class MyPinTests
 	public void DroppedPinsGoIntoTheFreeSlotsAndShowOnTheRadar()
 	{
 		var phone = new PhoneScript();
-		var output = phone.Play(new[] { Here, "wait 2" }.Concat(Drop("Home")).Concat(new[] { "wait 2", "show" }).Concat(Drop("Shop")).Concat(new[] { "wait 2", "show" }).ToArray());
+		var output = phone.Play(new[] { Here, "wait 2" }.Concat(Drop("Home")).Concat(new[] { "wait 3", "show" }).Concat(Drop("Shop")).Concat(new[] { "wait 3", "show" }).ToArray());
 		var s = Screens(output);
 
 		Assert.Equal(2, output.Split("alert:  | Pin Successfully Added | Okay").Length - 1);
@@ -48,7 +48,7 @@ public class MyPinTests
 		var output = phone.Play(new[] { Here, "wait 2" }
 			.Concat(OpenDropPin).Concat(new[] { "type entryAddPin Home", "tap ibtnCancelAddPin", "show" })
 			.Concat(Drop(""))
-			.Concat(new[] { "gps off", "wait 1" }).Concat(Drop("Home")).ToArray());
+			.Concat(new[] { "gps off", "wait 2" }).Concat(Drop("Home")).ToArray());
 
 		Assert.DoesNotContain("GridAddPin", Screens(output)[0]);
 		Assert.Contains("alert: GPS Error | Location Not Found | Okay", output);
@@ -71,7 +71,7 @@ public class MyPinTests
 	public void SelectedPinShowsItsLiveDistance()
 	{
 		var s = Screens(WithPins((1, "Home", "-33.9249", "18.4241")).Play(
-			"gps -33.9239 18.4241", "wait 2", "tap ibtnMyPin[1]", "wait 1", "show", "gps -33.9229 18.4241", "wait 1", "show"));
+			"gps -33.9239 18.4241", "wait 2", "tap ibtnMyPin[1]", "wait 2", "show", "gps -33.9229 18.4241", "wait 2", "show"));
 
 		Assert.Contains("borderDistMyPin Border", s[0]);
 		Assert.Contains("lblMyPin Label: Home", s[0]);

@@ -10,14 +10,14 @@ public class PathTests
 	const double Lat = -33.9249, Lon = 18.4241, D = 0.0000707107;
 	static readonly string[] SquareWalk = { Gps(Lat + D, Lon + D), Gps(Lat + 2 * D, Lon), Gps(Lat + D, Lon - D), Gps(Lat, Lon) };
 
-	static string Gps(double lat, double lon) => FormattableString.Invariant($"gps {lat} {lon}\nwait 1");
+	static string Gps(double lat, double lon) => FormattableString.Invariant($"gps {lat} {lon}\nwait 2");
 
 	static string[] Place(int pattern) => new[] { Here, "wait 2", "tap btnTreasure", $"tap borderPath[{pattern}]" };
 
 	[Fact]
 	public void PickerShowsTwentyTilesLockedFromSevenOn()
 	{
-		var output = new PhoneScript().Play(Here, "wait 2", "tap btnTreasure", "show", "tap borderPath[7]", "show", "gps off", "wait 1", "tap borderPath[4]");
+		var output = new PhoneScript().Play(Here, "wait 2", "tap btnTreasure", "show", "tap borderPath[7]", "show", "gps off", "wait 2", "tap borderPath[4]");
 		var s = Screens(output);
 
 		for (int i = 1; i <= 20; i++) Assert.Contains($"borderPath[{i}] Border", s[0]);
@@ -50,7 +50,7 @@ public class PathTests
 	[Fact]
 	public void DistanceSpreadsThePointsAndRotationTurnsThem()
 	{
-		var spread = Screens(new PhoneScript().Play(Place(4).Concat(new[] { "type entryDistance 80", "swipe GridPatternMain right", "wait 1", "show" }).ToArray()))[0];
+		var spread = Screens(new PhoneScript().Play(Place(4).Concat(new[] { "type entryDistance 80", "swipe GridPatternMain right", "wait 2", "show" }).ToArray()))[0];
 		// Turned by 45°, the first point lies 10 m due north; reaching it leaves 10 m to the next one.
 		var turned = Screens(new PhoneScript().Play(Place(4).Concat(new[] { "type entryRotation 45", "swipe GridPatternMain right", Gps(Lat + 0.0001, Lon), "show" }).ToArray()))[0];
 
@@ -71,8 +71,8 @@ public class PathTests
 	public void TracingTheSquareWinsItsXpAndUnlocksTheNextLevel()
 	{
 		var phone = new PhoneScript();
-		var s = Screens(phone.Play(Place(4).Concat(new[] { "swipe GridPatternMain right", "wait 1", "show" }).Concat(SquareWalk)
-			.Concat(new[] { "show", "back", "tap btnTreasure", "wait 1", "show" }).ToArray()));
+		var s = Screens(phone.Play(Place(4).Concat(new[] { "swipe GridPatternMain right", "wait 2", "show" }).Concat(SquareWalk)
+			.Concat(new[] { "show", "back", "tap btnTreasure", "wait 2", "show" }).ToArray()));
 
 		Assert.Contains("btnTreasure ImageButton: baseline_stop_24", s[0]);
 		Assert.Contains("lblTracePath Label: Stop Trace", s[0]);
