@@ -116,9 +116,9 @@ public partial class MainPage : ContentPage
 
 			#region Scale
 			fileScale = Path.Combine(FileSystem.AppDataDirectory, "ScaleRadius.txt");
-			if (File.Exists(fileScale))
+			if (File.Exists(fileScale) && double.TryParse(File.ReadAllText(fileScale), out double savedScale))
 			{
-				radiusCalc = (int)double.Parse(File.ReadAllText(fileScale));
+				radiusCalc = (int)savedScale;
 			}
 			else if (!File.Exists(fileScale))
 			{
@@ -156,11 +156,13 @@ public partial class MainPage : ContentPage
 			{
 				distTypeSmall = "m";
 				distTypeMultiplier = 1;
+				distTypeSmallMultiplier = 1;
 			}
 			else if (distType == "mi")
 			{
 				distTypeSmall = "yd";
 				distTypeMultiplier = 0.621371;
+				distTypeSmallMultiplier = 1.093613;
 			}
 			#endregion
 
@@ -245,9 +247,9 @@ public partial class MainPage : ContentPage
 
 			#region For MyPin Count
 			fileMyPinCount = Path.Combine(FileSystem.AppDataDirectory, "MyPinCount.txt");
-			if (File.Exists(fileMyPinCount))
+			if (File.Exists(fileMyPinCount) && double.TryParse(File.ReadAllText(fileMyPinCount), out double savedCount))
 			{
-				MyPinCount = (int)double.Parse(File.ReadAllText(fileMyPinCount));
+				MyPinCount = (int)savedCount;
 			}
 			else if(!File.Exists(fileMyPinCount) || MyPinCount <=0)
 			{
@@ -286,7 +288,7 @@ public partial class MainPage : ContentPage
 				imgShape[i].WidthRequest = borderPath[1].Width - 50;
 
 				#region For Path Score
-				if (File.Exists(fileXP[i]))
+				if (File.Exists(fileXP[i]) && double.TryParse(File.ReadAllText(fileXP[i]), out _))
 				{
 					lblXP1[i].Text = File.ReadAllText(fileXP[i]);
 					borderPath[i].Stroke = Color.FromRgba((100 - double.Parse(File.ReadAllText(fileXP[i]))) * 0.01 * 255,
@@ -682,7 +684,7 @@ public partial class MainPage : ContentPage
 		}
 		catch
 		{
-
+			if (BrandList.Count == 0) await DisplayAlert("Error", "Could not load data", "Okay");
 		}
 	}
 	#endregion

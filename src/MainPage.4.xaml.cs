@@ -398,7 +398,7 @@ namespace LocoMark
                         imgShape[x].HeightRequest = borderPath[1].Width - 50;
                         imgShape[x].WidthRequest = borderPath[1].Width - 50;
 
-                        if (File.Exists(fileXP[x]))
+                        if (File.Exists(fileXP[x]) && double.TryParse(File.ReadAllText(fileXP[x]), out _))
                         {
                             lblXP1[x].Text = File.ReadAllText(fileXP[x]);
                             borderPath[x].StrokeThickness = 2;
@@ -495,7 +495,7 @@ namespace LocoMark
 
                             if (distance <= 1)
                             {
-                                lblDistance.Text = Math.Round(distance * 1000).ToString();
+                                lblDistance.Text = Math.Round(distance * 1000 / distTypeMultiplier * distTypeSmallMultiplier).ToString();
                                 lblUnitIndicator.Text = distTypeSmall;
                             }
                             if (distance > 1)
@@ -589,7 +589,7 @@ namespace LocoMark
 
 
                             LaMyList[x].Text = Math.Round(myPinLa[x], 10).ToString();
-                            LoMyList[x].Text = Math.Round(myPinLo[x], 10).ToString() + "  •  " + Math.Round(Math.Sqrt(((myPinLa[x] - location.Latitude) * (myPinLa[x] - location.Latitude)) + ((myPinLo[x] - location.Longitude) * (myPinLo[x] - location.Longitude))) * distTypeMultiplier * 100000).ToString() + distTypeSmall;
+                            LoMyList[x].Text = Math.Round(myPinLo[x], 10).ToString() + "  •  " + Math.Round(Math.Sqrt(((myPinLa[x] - location.Latitude) * (myPinLa[x] - location.Latitude)) + ((myPinLo[x] - location.Longitude) * (myPinLo[x] - location.Longitude))) * distTypeSmallMultiplier * 100000).ToString() + distTypeSmall;
                         }
 
                         distanceMyPin = Math.Sqrt((myPinLa[flagSeletedMyPin] - location.Latitude) * (myPinLa[flagSeletedMyPin] - location.Latitude) + (myPinLo[flagSeletedMyPin] - location.Longitude) * (myPinLo[flagSeletedMyPin] - location.Longitude)) * distTypeMultiplier * 100;
@@ -602,7 +602,7 @@ namespace LocoMark
                             {
                                 if (distanceMyPin <= 1)
                                 {
-                                    lblDistMyPin.Text = Math.Round(distanceMyPin * 1000).ToString();
+                                    lblDistMyPin.Text = Math.Round(distanceMyPin * 1000 / distTypeMultiplier * distTypeSmallMultiplier).ToString();
                                     lblUnitIndiMyPin.Text = distTypeSmall;
                                 }
                                 if (distanceMyPin > 1)

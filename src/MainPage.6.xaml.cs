@@ -230,11 +230,11 @@ private async void RateApp()
            borderPathMain.IsEnabled = false;
 
            string selectedDistType = await DisplayActionSheet("Radius Scale","Cancel", "",
-               Math.Round(25 * distTypeMultiplier) + distTypeSmall,
-               Math.Round(50 * distTypeMultiplier) + distTypeSmall,
-               Math.Round(100 * distTypeMultiplier) + distTypeSmall,
-               Math.Round(250 * distTypeMultiplier) + distTypeSmall,
-               Math.Round(500 * distTypeMultiplier) + distTypeSmall,
+               Math.Round(25 * distTypeSmallMultiplier) + distTypeSmall,
+               Math.Round(50 * distTypeSmallMultiplier) + distTypeSmall,
+               Math.Round(100 * distTypeSmallMultiplier) + distTypeSmall,
+               Math.Round(250 * distTypeSmallMultiplier) + distTypeSmall,
+               Math.Round(500 * distTypeSmallMultiplier) + distTypeSmall,
                Math.Round(1 * distTypeMultiplier, 1) + distType,
                Math.Round(2 * distTypeMultiplier, 1) + distType,
                Math.Round(5 * distTypeMultiplier, 1) + distType,
@@ -245,19 +245,19 @@ private async void RateApp()
                
            selectedScale = selectedDistType;
 
-          if (selectedScale == Math.Round(25 * distTypeMultiplier) + distTypeSmall) {CounterBtn.Text = "Radius: " + Math.Round(25 * distTypeMultiplier) + distTypeSmall;
+          if (selectedScale == Math.Round(25 * distTypeSmallMultiplier) + distTypeSmall) {CounterBtn.Text = "Radius: " + Math.Round(25 * distTypeSmallMultiplier) + distTypeSmall;
           zoomValue = 12; radiusCalc = 720000; mapRadius = 0.025;
          }
-          if (selectedScale == Math.Round(50 * distTypeMultiplier) + distTypeSmall) {CounterBtn.Text = "Radius: " + Math.Round(50 * distTypeMultiplier) + distTypeSmall;
+          if (selectedScale == Math.Round(50 * distTypeSmallMultiplier) + distTypeSmall) {CounterBtn.Text = "Radius: " + Math.Round(50 * distTypeSmallMultiplier) + distTypeSmall;
           zoomValue = 11; radiusCalc = 360000;  mapRadius = 0.05;
          }
-          if (selectedScale == Math.Round(100 * distTypeMultiplier) + distTypeSmall) {CounterBtn.Text = "Radius: " + Math.Round(100 * distTypeMultiplier) + distTypeSmall;
+          if (selectedScale == Math.Round(100 * distTypeSmallMultiplier) + distTypeSmall) {CounterBtn.Text = "Radius: " + Math.Round(100 * distTypeSmallMultiplier) + distTypeSmall;
           zoomValue = 10; radiusCalc = 180000;  mapRadius = 0.1;
          }
-          if (selectedScale == Math.Round(250 * distTypeMultiplier) + distTypeSmall) {CounterBtn.Text = "Radius: " + Math.Round(250 * distTypeMultiplier) + distTypeSmall;
+          if (selectedScale == Math.Round(250 * distTypeSmallMultiplier) + distTypeSmall) {CounterBtn.Text = "Radius: " + Math.Round(250 * distTypeSmallMultiplier) + distTypeSmall;
           zoomValue = 9; radiusCalc = 72000;  mapRadius = 0.25;
          }
-          if (selectedScale == Math.Round(500 * distTypeMultiplier) + distTypeSmall) {CounterBtn.Text = "Radius: " + Math.Round(500 * distTypeMultiplier) + distTypeSmall;
+          if (selectedScale == Math.Round(500 * distTypeSmallMultiplier) + distTypeSmall) {CounterBtn.Text = "Radius: " + Math.Round(500 * distTypeSmallMultiplier) + distTypeSmall;
           zoomValue = 8; radiusCalc = 36000;  mapRadius = 0.5;
          }
           if (selectedScale == Math.Round(1 * distTypeMultiplier, 1) + distType) {CounterBtn.Text = "Radius: " + Math.Round(1 * distTypeMultiplier, 1) + distType;

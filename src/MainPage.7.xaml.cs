@@ -264,7 +264,7 @@ public partial class MainPage : ContentPage
 					bool star = SelectedPattern == 2 || (SelectedPattern >= 10 && SelectedPattern <= 16);
 					int next = !star ? scoreCount : flagEven % 2 == 0 ? (int)ImagesPerPattern - 1 : scoreCount / 2;
 					double meters = Math.Sqrt(Math.Pow(lat[next] - location.Latitude, 2) + Math.Pow(longi[next] - location.Longitude, 2)) * 100000;
-					lblDistTreasure.Text = Math.Round(meters * distTypeMultiplier) + distTypeSmall;
+					lblDistTreasure.Text = Math.Round(meters * distTypeSmallMultiplier) + distTypeSmall;
 					if (meters <= PointReachedMeters)
 					{
 						scoreCount++;
@@ -287,7 +287,7 @@ public partial class MainPage : ContentPage
 		timeTaken = DateTime.Now - startTime;
 		double paceSeconds = distancePathSelected / 1.4;
 		int xp = (int)Math.Round(100 * paceSeconds / (paceSeconds + timeTaken.TotalSeconds));
-		double best = File.Exists(fileXP[SelectedPattern]) ? double.Parse(File.ReadAllText(fileXP[SelectedPattern])) : -1;
+		double best = File.Exists(fileXP[SelectedPattern]) && double.TryParse(File.ReadAllText(fileXP[SelectedPattern]), out double saved) ? saved : -1;
 		if (xp > best)
 		{
 			File.WriteAllText(fileXP[SelectedPattern], xp.ToString());

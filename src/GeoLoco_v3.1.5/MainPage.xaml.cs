@@ -49,6 +49,7 @@ public partial class MainPage : ContentPage
     private double pinLimiter;
     private int flagPage;
     private double distTypeMultiplier;
+    private double distTypeSmallMultiplier;
     private int flagGPSStarted;
     private int flagMyList;
     private int selectedId;
@@ -118,6 +119,7 @@ public partial class MainPage : ContentPage
             distType = "km";
             distTypeSmall = "m";
             distTypeMultiplier = 1;
+            distTypeSmallMultiplier = 1;
             if (zoomValue == 12)
             {
                 CounterBtn.Text = "Radius: " + Math.Round((25 * distTypeMultiplier)).ToString() + distTypeSmall;
@@ -179,25 +181,26 @@ public partial class MainPage : ContentPage
             distType = "mi";
             distTypeSmall = "yd";
             distTypeMultiplier = 0.621371;
+            distTypeSmallMultiplier = 1.093613;
             if (zoomValue == 12)
             {
-                CounterBtn.Text = "Radius: " + Math.Round((25 * distTypeMultiplier)).ToString() + distTypeSmall;
+                CounterBtn.Text = "Radius: " + Math.Round((25 * distTypeSmallMultiplier)).ToString() + distTypeSmall;
             }
             if (zoomValue == 11)
             {
-                CounterBtn.Text = "Radius: " + Math.Round((50 * distTypeMultiplier)).ToString() + distTypeSmall;
+                CounterBtn.Text = "Radius: " + Math.Round((50 * distTypeSmallMultiplier)).ToString() + distTypeSmall;
             }
             if (zoomValue == 10)
             {
-                CounterBtn.Text = "Radius: " + Math.Round((100 * distTypeMultiplier)).ToString() + distTypeSmall;
+                CounterBtn.Text = "Radius: " + Math.Round((100 * distTypeSmallMultiplier)).ToString() + distTypeSmall;
             }
             if (zoomValue == 9)
             {
-                CounterBtn.Text = "Radius: " + Math.Round((250 * distTypeMultiplier)).ToString() + distTypeSmall;
+                CounterBtn.Text = "Radius: " + Math.Round((250 * distTypeSmallMultiplier)).ToString() + distTypeSmall;
             }
             if (zoomValue == 8)
             {
-                CounterBtn.Text = "Radius: " + Math.Round((500 * distTypeMultiplier)).ToString() + distTypeSmall;
+                CounterBtn.Text = "Radius: " + Math.Round((500 * distTypeSmallMultiplier)).ToString() + distTypeSmall;
             }
             if (zoomValue == 7)
             {
@@ -335,35 +338,35 @@ public partial class MainPage : ContentPage
             if (e.NewValue >= 8)
             {
                 radiusCalc = 36000;
-                CounterBtn.Text = "Radius: " + Math.Round((500 * distTypeMultiplier)).ToString() + distTypeSmall;
+                CounterBtn.Text = "Radius: " + Math.Round((500 * distTypeSmallMultiplier)).ToString() + distTypeSmall;
                 mapRadius = 0.5;
                 zoomValue = 8;
             }
             if (e.NewValue >= 9)
             {
                 radiusCalc = 72000;
-                CounterBtn.Text = "Radius: " + Math.Round((250 * distTypeMultiplier)).ToString() + distTypeSmall;
+                CounterBtn.Text = "Radius: " + Math.Round((250 * distTypeSmallMultiplier)).ToString() + distTypeSmall;
                 mapRadius = 0.25;
                 zoomValue = 9;
             }
             if (e.NewValue >= 10)
             {
                 radiusCalc = 180000;
-                CounterBtn.Text = "Radius: " + Math.Round((100 * distTypeMultiplier)).ToString() + distTypeSmall;
+                CounterBtn.Text = "Radius: " + Math.Round((100 * distTypeSmallMultiplier)).ToString() + distTypeSmall;
                 mapRadius = 0.1;
                 zoomValue = 10;
             }
             if (e.NewValue >= 11)
             {
                 radiusCalc = 360000;
-                CounterBtn.Text = "Radius: " + Math.Round((50 * distTypeMultiplier)).ToString() + distTypeSmall;
+                CounterBtn.Text = "Radius: " + Math.Round((50 * distTypeSmallMultiplier)).ToString() + distTypeSmall;
                 mapRadius = 0.05;
                 zoomValue = 11;
             }
             if (e.NewValue >= 12)
             {
                 radiusCalc = 720000;
-                CounterBtn.Text = "Radius: " + Math.Round((25 * distTypeMultiplier)).ToString() + distTypeSmall;
+                CounterBtn.Text = "Radius: " + Math.Round((25 * distTypeSmallMultiplier)).ToString() + distTypeSmall;
                 mapRadius = 0.025;
                 zoomValue = 12;
             }

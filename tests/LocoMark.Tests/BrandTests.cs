@@ -20,13 +20,15 @@ public class BrandTests
 	[Fact]
 	public void BrandIsLoadedAndPinnedOnTheRadarOnceThereIsAFix()
 	{
-		var s = Screens(WithBrand().Play("wait 0.5", "show", Here, "wait 3", "show"));
+		var output = WithBrand().Play("wait 0.5", "show", Here, "wait 3", "show");
+		var s = Screens(output);
 
 		Assert.DoesNotContain("PinGrid[0]", s[0]);
 		Assert.Contains("PinGrid[0] Grid", s[1]);
 		Assert.Contains("brdPin[0] Border", s[1]);
 		Assert.Contains("imgPin[0] CachedImage: https://example.com/clock.jpg", s[1]);
 		Assert.Contains("ibtnPin[0] ImageButton", s[1]);
+		Assert.DoesNotContain("alert: Error", output);
 	}
 
 	[Fact]
@@ -79,5 +81,6 @@ public class BrandTests
 		Assert.Contains("lblLat Label: Latitude:\t-33.9249", s[0]);
 		Assert.Contains("CounterBtn Button: Radius: 100m", s[1]);
 		Assert.DoesNotContain("crash:", output);
+		Assert.Contains("alert: Error | Could not load data | Okay", output);
 	}
 }

@@ -14,21 +14,22 @@ public class DisplayTests
 		var script = new List<string> { Here, "wait 2" };
 		for (int zoom = 1; zoom <= 12; zoom++) script.AddRange(new[] { $"slide sldZoom1 {zoom}", "show" });
 		script.AddRange(OpenPreferences);
-		script.Add("tap ibtnDistPrefmi");
+		script.AddRange(new[] { "tap ibtnDistPrefmi", "show" });
 		for (int zoom = 1; zoom <= 12; zoom++) script.AddRange(new[] { $"slide sldZoom1 {zoom}", "show" });
 		script.AddRange(new[] { "slide sldZoom1 9", "wait 2", "show" });
 
 		var s = Screens(phone.Play(script.ToArray()));
 
 		string[] km = { "50km", "35km", "20km", "10km", "5km", "2km", "1km", "500m", "250m", "100m", "50m", "25m" };
-		string[] mi = { "31.1mi", "21.7mi", "12.4mi", "6.2mi", "3.1mi", "1.2mi", "0.6mi", "311yd", "155yd", "62yd", "31yd", "16yd" };
+		string[] mi = { "31.1mi", "21.7mi", "12.4mi", "6.2mi", "3.1mi", "1.2mi", "0.6mi", "547yd", "273yd", "109yd", "55yd", "27yd" };
 		for (int i = 0; i < 12; i++)
 		{
 			Assert.Contains($"CounterBtn Button: Radius: {km[i]}\n", s[i]);
 			Assert.Contains($"sldZoom1 Slider: {i + 1}\n", s[i]);
-			Assert.Contains($"CounterBtn Button: Radius: {mi[i]}\n", s[12 + i]);
+			Assert.Contains($"CounterBtn Button: Radius: {mi[i]}\n", s[13 + i]);
 		}
-		Assert.Contains("radius 0.25km", s[24]);
+		Assert.Contains("CounterBtn Button: Radius: 27yd\n", s[12]);
+		Assert.Contains("radius 0.25km", s[25]);
 		Assert.Equal("72000", phone.Read("ScaleRadius.txt"));
 	}
 
@@ -90,7 +91,7 @@ public class DisplayTests
 		Assert.Contains("ibtnDistPrefmi Border: #FF00FFAF", miles);
 		Assert.Contains("ibtnDistPrefkm Border: #7F1F2F3F", miles);
 		Assert.Contains("CounterBtn Button: Radius: 31.1mi", miles);
-		Assert.Contains("lblDistMyPin Label: 62\n", restarted);
+		Assert.Contains("lblDistMyPin Label: 109\n", restarted);
 		Assert.Contains("lblUnitIndiMyPin Label: yd", restarted);
 		Assert.Equal("km", phone.Read("DistType.txt"));
 		Assert.Contains("CounterBtn Button: Radius: 50km", km);

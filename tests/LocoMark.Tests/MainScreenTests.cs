@@ -38,4 +38,15 @@ public class MainScreenTests
 
 		Assert.Contains("lblLat Label: Latitude:\t-33.91", s[0]);
 	}
+
+	[Fact]
+	public void SettingsFilesWithoutANumberDoNotStopTheStart()
+	{
+		var phone = new PhoneScript();
+		foreach (var file in new[] { "ScaleRadius.txt", "MyPinCount.txt", "ScoreXP4.txt" }) phone.Write(file, "");
+		var s = PhoneScript.Screens(phone.Play(PhoneScript.Here, "wait 2", "show"));
+
+		Assert.Contains("lblLat Label: Latitude:\t-33.9249", s[0]);
+		Assert.Contains("lblMyPinLeft Label: 5 x ", s[0]);
+	}
 }

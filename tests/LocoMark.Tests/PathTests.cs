@@ -128,6 +128,26 @@ public class PathTests
 	}
 
 	[Fact]
+	public void CircleIsARegularTwelveSidedFigure()
+	{
+		// At 1200 m each side is 100 m; its corners lie 15°, 45°, 75° … round from the start.
+		var phone = new PhoneScript();
+		phone.Write("ScoreXP4.txt", "50");
+		var script = Place(9).Concat(new[] { "type entryDistance 1200", "swipe GridPatternMain right" }).ToList();
+		double x = 0, y = 0;
+		for (int k = 0; k < 12; k++)
+		{
+			x += Math.Cos((15 + 30 * k) * Math.PI / 180);
+			y += Math.Sin((15 + 30 * k) * Math.PI / 180);
+			script.AddRange(new[] { Gps(Lat + y * 0.001, Lon + x * 0.001), "show" });
+		}
+		var s = Screens(phone.Play(script.ToArray()));
+
+		for (int k = 0; k < 11; k++) Assert.Contains("lblDistTreasure Label: 100m", s[k]);
+		Assert.Contains("borderVictMain Border", s[11]);
+	}
+
+	[Fact]
 	public void LevelsUnlockPerFifteenXp()
 	{
 		var phone = new PhoneScript();
