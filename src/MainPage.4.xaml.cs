@@ -398,11 +398,11 @@ namespace LocoMark
                         imgShape[x].HeightRequest = borderPath[1].Width - 50;
                         imgShape[x].WidthRequest = borderPath[1].Width - 50;
 
-                        if (File.Exists(fileXP[x]) && double.TryParse(File.ReadAllText(fileXP[x]), out _))
+                        if (File.Exists(fileXP[x]) && double.TryParse(File.ReadAllText(fileXP[x]), out double savedXP))
                         {
                             lblXP1[x].Text = File.ReadAllText(fileXP[x]);
                             borderPath[x].StrokeThickness = 2;
-                            borderPath[x].Stroke = Color.FromRgba((int)((100d - double.Parse(File.ReadAllText(fileXP[x]))) * 0.01 * 255d), (int)(double.Parse(File.ReadAllText(fileXP[x])) * 0.01 * 255d), 0, 127);
+                            borderPath[x].Stroke = Color.FromRgba((int)((100d - savedXP) * 0.01 * 255d), (int)(savedXP * 0.01 * 255d), 0, 127);
                         }
                         else if (!File.Exists(fileXP[x]))
                         {
