@@ -69,7 +69,7 @@ public partial class MainPage : ContentPage
 
                 MainGrid.Children.Remove(GridExit);
                 MainGrid.Children.Remove(GridMenu);
-                ((Layout)MainGrid).Children.Remove(GridPref);
+                MainGrid.Children.Remove(GridPref);
 
                 borderPathMain.TranslationX = 5000;
                 await borderPathMain.ScaleTo(0.01, 50);
@@ -90,8 +90,8 @@ public partial class MainPage : ContentPage
                 btnDetails[selectedId].IsEnabled = false;
                 await GridDetails.ScaleTo(0.01, 100);
 
-                ((VisualElement)GridDetails).TranslationX = 5000;
-                ((VisualElement)GridDetails).IsEnabled = false;
+                GridDetails.TranslationX = 5000;
+                GridDetails.IsEnabled = false;
                 imgPicDetails.TranslationX = 5000;
                 imgPicDetails.Scale = 0.01;
                 ibtnPicDetails2.Source = "";

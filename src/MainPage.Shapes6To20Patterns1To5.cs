@@ -21,15 +21,15 @@ public partial class MainPage : ContentPage
 			numberTurns = 6.0;
 			distancePathSelected = 60.0;
 			mindistancePathSelected = 60.0;
-			((VisualElement)borderPathMain).TranslationX = 5000.0;
-			((VisualElement)borderPathMain).ScaleTo(0.01, 50u, (Easing)null);
-			((VisualElement)borderPathMain).IsEnabled = false;
+			borderPathMain.TranslationX = 5000.0;
+			borderPathMain.ScaleTo(0.01, 50u, null);
+			borderPathMain.IsEnabled = false;
 			StartPattern();
 			StartPath();
 		}
 		else if (location == null)
 		{
-			((Page)this).DisplayAlert("GPS Error", "Location Not Found", "Okay");
+			DisplayAlert("GPS Error", "Location Not Found", "Okay");
 		}
 	}
 
@@ -42,15 +42,15 @@ public partial class MainPage : ContentPage
 			numberTurns = 7.0;
 			distancePathSelected = 70.0;
 			mindistancePathSelected = 70.0;
-			((VisualElement)borderPathMain).TranslationX = 5000.0;
-			((VisualElement)borderPathMain).ScaleTo(0.01, 50u, (Easing)null);
-			((VisualElement)borderPathMain).IsEnabled = false;
+			borderPathMain.TranslationX = 5000.0;
+			borderPathMain.ScaleTo(0.01, 50u, null);
+			borderPathMain.IsEnabled = false;
 			StartPattern();
 			StartPath();
 		}
 		else if (location == null)
 		{
-			((Page)this).DisplayAlert("GPS Error", "Location Not Found", "Okay");
+			DisplayAlert("GPS Error", "Location Not Found", "Okay");
 		}
 	}
 
@@ -63,15 +63,15 @@ public partial class MainPage : ContentPage
 			numberTurns = 8.0;
 			distancePathSelected = 80.0;
 			mindistancePathSelected = 80.0;
-			((VisualElement)borderPathMain).TranslationX = 5000.0;
-			((VisualElement)borderPathMain).ScaleTo(0.01, 50u, (Easing)null);
-			((VisualElement)borderPathMain).IsEnabled = false;
+			borderPathMain.TranslationX = 5000.0;
+			borderPathMain.ScaleTo(0.01, 50u, null);
+			borderPathMain.IsEnabled = false;
 			StartPattern();
 			StartPath();
 		}
 		else if (location == null)
 		{
-			((Page)this).DisplayAlert("GPS Error", "Location Not Found", "Okay");
+			DisplayAlert("GPS Error", "Location Not Found", "Okay");
 		}
 	}
 
@@ -84,15 +84,15 @@ public partial class MainPage : ContentPage
 			numberTurns = 12.0;
 			distancePathSelected = 100.0;
 			mindistancePathSelected = 100.0;
-			((VisualElement)borderPathMain).TranslationX = 5000.0;
-			((VisualElement)borderPathMain).ScaleTo(0.01, 50u, (Easing)null);
-			((VisualElement)borderPathMain).IsEnabled = false;
+			borderPathMain.TranslationX = 5000.0;
+			borderPathMain.ScaleTo(0.01, 50u, null);
+			borderPathMain.IsEnabled = false;
 			StartPattern();
 			StartPath();
 		}
 		else if (location == null)
 		{
-			((Page)this).DisplayAlert("GPS Error", "Location Not Found", "Okay");
+			DisplayAlert("GPS Error", "Location Not Found", "Okay");
 		}
 	}
 
@@ -106,15 +106,15 @@ public partial class MainPage : ContentPage
 			numberTurns = 6.0;
 			distancePathSelected = 60.0;
 			mindistancePathSelected = 60.0;
-			((VisualElement)borderPathMain).TranslationX = 5000.0;
-			((VisualElement)borderPathMain).ScaleTo(0.01, 50u, (Easing)null);
-			((VisualElement)borderPathMain).IsEnabled = false;
+			borderPathMain.TranslationX = 5000.0;
+			borderPathMain.ScaleTo(0.01, 50u, null);
+			borderPathMain.IsEnabled = false;
 			StartPattern();
 			StartPath();
 		}
 		else if (location == null)
 		{
-			((Page)this).DisplayAlert("GPS Error", "Location Not Found", "Okay");
+			DisplayAlert("GPS Error", "Location Not Found", "Okay");
 		}
 	}
 
@@ -128,15 +128,15 @@ public partial class MainPage : ContentPage
 			numberTurns = 8.0;
 			distancePathSelected = 80.0;
 			mindistancePathSelected = 80.0;
-			((VisualElement)borderPathMain).TranslationX = 5000.0;
-			((VisualElement)borderPathMain).ScaleTo(0.01, 50u, (Easing)null);
-			((VisualElement)borderPathMain).IsEnabled = false;
+			borderPathMain.TranslationX = 5000.0;
+			borderPathMain.ScaleTo(0.01, 50u, null);
+			borderPathMain.IsEnabled = false;
 			StartPattern();
 			StartPath();
 		}
 		else if (location == null)
 		{
-			((Page)this).DisplayAlert("GPS Error", "Location Not Found", "Okay");
+			DisplayAlert("GPS Error", "Location Not Found", "Okay");
 		}
 	}
 
@@ -150,15 +150,15 @@ public partial class MainPage : ContentPage
 			numberTurns = 10.0;
 			distancePathSelected = 100.0;
 			mindistancePathSelected = 100.0;
-			((VisualElement)borderPathMain).TranslationX = 5000.0;
-			((VisualElement)borderPathMain).ScaleTo(0.01, 50u, (Easing)null);
-			((VisualElement)borderPathMain).IsEnabled = false;
+			borderPathMain.TranslationX = 5000.0;
+			borderPathMain.ScaleTo(0.01, 50u, null);
+			borderPathMain.IsEnabled = false;
 			StartPattern();
 			StartPath();
 		}
 		else if (location == null)
 		{
-			((Page)this).DisplayAlert("GPS Error", "Location Not Found", "Okay");
+			DisplayAlert("GPS Error", "Location Not Found", "Okay");
 		}
 	}
 
@@ -172,15 +172,15 @@ public partial class MainPage : ContentPage
 			numberTurns = 12.0;
 			distancePathSelected = 120.0;
 			mindistancePathSelected = 120.0;
-			((VisualElement)borderPathMain).TranslationX = 5000.0;
-			((VisualElement)borderPathMain).ScaleTo(0.01, 50u, (Easing)null);
-			((VisualElement)borderPathMain).IsEnabled = false;
+			borderPathMain.TranslationX = 5000.0;
+			borderPathMain.ScaleTo(0.01, 50u, null);
+			borderPathMain.IsEnabled = false;
 			StartPattern();
 			StartPath();
 		}
 		else if (location == null)
 		{
-			((Page)this).DisplayAlert("GPS Error", "Location Not Found", "Okay");
+			DisplayAlert("GPS Error", "Location Not Found", "Okay");
 		}
 	}
 
@@ -194,15 +194,15 @@ public partial class MainPage : ContentPage
 			numberTurns = 14.0;
 			distancePathSelected = 140.0;
 			mindistancePathSelected = 140.0;
-			((VisualElement)borderPathMain).TranslationX = 5000.0;
-			((VisualElement)borderPathMain).ScaleTo(0.01, 50u, (Easing)null);
-			((VisualElement)borderPathMain).IsEnabled = false;
+			borderPathMain.TranslationX = 5000.0;
+			borderPathMain.ScaleTo(0.01, 50u, null);
+			borderPathMain.IsEnabled = false;
 			StartPattern();
 			StartPath();
 		}
 		else if (location == null)
 		{
-			((Page)this).DisplayAlert("GPS Error", "Location Not Found", "Okay");
+			DisplayAlert("GPS Error", "Location Not Found", "Okay");
 		}
 	}
 
@@ -216,15 +216,15 @@ public partial class MainPage : ContentPage
 			numberTurns = 16.0;
 			distancePathSelected = 160.0;
 			mindistancePathSelected = 160.0;
-			((VisualElement)borderPathMain).TranslationX = 5000.0;
-			((VisualElement)borderPathMain).ScaleTo(0.01, 50u, (Easing)null);
-			((VisualElement)borderPathMain).IsEnabled = false;
+			borderPathMain.TranslationX = 5000.0;
+			borderPathMain.ScaleTo(0.01, 50u, null);
+			borderPathMain.IsEnabled = false;
 			StartPattern();
 			StartPath();
 		}
 		else if (location == null)
 		{
-			((Page)this).DisplayAlert("GPS Error", "Location Not Found", "Okay");
+			DisplayAlert("GPS Error", "Location Not Found", "Okay");
 		}
 	}
 
@@ -238,15 +238,15 @@ public partial class MainPage : ContentPage
 			numberTurns = 24.0;
 			distancePathSelected = 240.0;
 			mindistancePathSelected = 240.0;
-			((VisualElement)borderPathMain).TranslationX = 5000.0;
-			((VisualElement)borderPathMain).ScaleTo(0.01, 50u, (Easing)null);
-			((VisualElement)borderPathMain).IsEnabled = false;
+			borderPathMain.TranslationX = 5000.0;
+			borderPathMain.ScaleTo(0.01, 50u, null);
+			borderPathMain.IsEnabled = false;
 			StartPattern();
 			StartPath();
 		}
 		else if (location == null)
 		{
-			((Page)this).DisplayAlert("GPS Error", "Location Not Found", "Okay");
+			DisplayAlert("GPS Error", "Location Not Found", "Okay");
 		}
 	}
 
@@ -259,15 +259,15 @@ public partial class MainPage : ContentPage
 			numberTurns = 6.0;
 			distancePathSelected = 60.0;
 			mindistancePathSelected = 60.0;
-			((VisualElement)borderPathMain).TranslationX = 5000.0;
-			((VisualElement)borderPathMain).ScaleTo(0.01, 50u, (Easing)null);
-			((VisualElement)borderPathMain).IsEnabled = false;
+			borderPathMain.TranslationX = 5000.0;
+			borderPathMain.ScaleTo(0.01, 50u, null);
+			borderPathMain.IsEnabled = false;
 			StartPattern();
 			StartPath();
 		}
 		else if (location == null)
 		{
-			((Page)this).DisplayAlert("GPS Error", "Location Not Found", "Okay");
+			DisplayAlert("GPS Error", "Location Not Found", "Okay");
 		}
 	}
 
@@ -280,15 +280,15 @@ public partial class MainPage : ContentPage
 			numberTurns = 8.0;
 			distancePathSelected = 80.0;
 			mindistancePathSelected = 80.0;
-			((VisualElement)borderPathMain).TranslationX = 5000.0;
-			((VisualElement)borderPathMain).ScaleTo(0.01, 50u, (Easing)null);
-			((VisualElement)borderPathMain).IsEnabled = false;
+			borderPathMain.TranslationX = 5000.0;
+			borderPathMain.ScaleTo(0.01, 50u, null);
+			borderPathMain.IsEnabled = false;
 			StartPattern();
 			StartPath();
 		}
 		else if (location == null)
 		{
-			((Page)this).DisplayAlert("GPS Error", "Location Not Found", "Okay");
+			DisplayAlert("GPS Error", "Location Not Found", "Okay");
 		}
 	}
 
@@ -301,15 +301,15 @@ public partial class MainPage : ContentPage
 			numberTurns = 10.0;
 			distancePathSelected = 100.0;
 			mindistancePathSelected = 100.0;
-			((VisualElement)borderPathMain).TranslationX = 5000.0;
-			((VisualElement)borderPathMain).ScaleTo(0.01, 50u, (Easing)null);
-			((VisualElement)borderPathMain).IsEnabled = false;
+			borderPathMain.TranslationX = 5000.0;
+			borderPathMain.ScaleTo(0.01, 50u, null);
+			borderPathMain.IsEnabled = false;
 			StartPattern();
 			StartPath();
 		}
 		else if (location == null)
 		{
-			((Page)this).DisplayAlert("GPS Error", "Location Not Found", "Okay");
+			DisplayAlert("GPS Error", "Location Not Found", "Okay");
 		}
 	}
 
@@ -322,15 +322,15 @@ public partial class MainPage : ContentPage
 			numberTurns = 12.0;
 			distancePathSelected = 120.0;
 			mindistancePathSelected = 120.0;
-			((VisualElement)borderPathMain).TranslationX = 5000.0;
-			((VisualElement)borderPathMain).ScaleTo(0.01, 50u, (Easing)null);
-			((VisualElement)borderPathMain).IsEnabled = false;
+			borderPathMain.TranslationX = 5000.0;
+			borderPathMain.ScaleTo(0.01, 50u, null);
+			borderPathMain.IsEnabled = false;
 			StartPattern();
 			StartPath();
 		}
 		else if (location == null)
 		{
-			((Page)this).DisplayAlert("GPS Error", "Location Not Found", "Okay");
+			DisplayAlert("GPS Error", "Location Not Found", "Okay");
 		}
 	}
 
@@ -340,8 +340,8 @@ public partial class MainPage : ContentPage
 		longi[1] = 0.0 - ((location.Longitude + distancePathSelected / numberTurns * 0.0 * 1E-05 - location.Longitude) * Math.Cos(rotationPathSelected / 57.29578) - (location.Latitude + distancePathSelected / numberTurns * 0.0 * 1E-05 - location.Latitude) * Math.Sin(rotationPathSelected / 57.29578)) + location.Longitude;
 		lat[0] = (location.Longitude + distancePathSelected / numberTurns * 0.0 * 1E-05 - location.Longitude) * Math.Sin(rotationPathSelected / 57.29578) + (location.Latitude + distancePathSelected / numberTurns * 1.0 * 1E-05 - location.Latitude) * Math.Cos(rotationPathSelected / 57.29578) + location.Latitude;
 		longi[0] = (location.Longitude + distancePathSelected / numberTurns * 0.0 * 1E-05 - location.Longitude) * Math.Cos(rotationPathSelected / 57.29578) - (location.Latitude + distancePathSelected / numberTurns * 1.0 * 1E-05 - location.Latitude) * Math.Sin(rotationPathSelected / 57.29578) + location.Longitude;
-		((VisualElement)LinePoint[1]).Rotation = 0.0 - rotationPathSelected;
-		((VisualElement)LinePoint[0]).Rotation = 0.0 - rotationPathSelected - 180.0;
+		LinePoint[1].Rotation = 0.0 - rotationPathSelected;
+		LinePoint[0].Rotation = 0.0 - rotationPathSelected - 180.0;
 	}
 
 	public void Pattern2()
@@ -352,9 +352,9 @@ public partial class MainPage : ContentPage
 		longi[1] = (location.Longitude + distancePathSelected / numberTurns * 0.70710678118654 * 1E-05 - location.Longitude) * Math.Cos(rotationPathSelected / 57.29578) - (location.Latitude + distancePathSelected / numberTurns * 0.70710678118654 * 1E-05 - location.Latitude) * Math.Sin(rotationPathSelected / 57.29578) + location.Longitude;
 		lat[0] = 0.0 - ((location.Longitude + distancePathSelected / numberTurns * 0.70710678118654 * 1E-05 - location.Longitude) * Math.Sin(rotationPathSelected / 57.29578) + (location.Latitude - distancePathSelected / numberTurns * 0.70710678118654 * 1E-05 - location.Latitude) * Math.Cos(rotationPathSelected / 57.29578)) + location.Latitude;
 		longi[0] = (location.Longitude - distancePathSelected / numberTurns * 0.70710678118654 * 1E-05 - location.Longitude) * Math.Cos(rotationPathSelected / 57.29578) - (location.Latitude + distancePathSelected / numberTurns * 0.70710678118654 * 1E-05 - location.Latitude) * Math.Sin(rotationPathSelected / 57.29578) + location.Longitude;
-		((VisualElement)LinePoint[2]).Rotation = 45.0 - rotationPathSelected;
-		((VisualElement)LinePoint[1]).Rotation = 0.0 - rotationPathSelected - 135.0;
-		((VisualElement)LinePoint[0]).Rotation = 135.0 - rotationPathSelected;
+		LinePoint[2].Rotation = 45.0 - rotationPathSelected;
+		LinePoint[1].Rotation = 0.0 - rotationPathSelected - 135.0;
+		LinePoint[0].Rotation = 135.0 - rotationPathSelected;
 	}
 
 	public void Pattern3()
@@ -365,9 +365,9 @@ public partial class MainPage : ContentPage
 		longi[0] = (location.Longitude + distancePathSelected / numberTurns * 0.5 * 1E-05 - location.Longitude) * Math.Cos(rotationPathSelected / 57.29578) - (location.Latitude + distancePathSelected / numberTurns * 0.86602540378443 * 1E-05 - location.Latitude) * Math.Sin(rotationPathSelected / 57.29578) + location.Longitude;
 		lat[1] = 0.0 - ((location.Longitude + distancePathSelected / numberTurns * 0.5 * 1E-05 - location.Longitude) * Math.Sin(rotationPathSelected / 57.29578) + (location.Latitude - distancePathSelected / numberTurns * 0.86602540378443 * 1E-05 - location.Latitude) * Math.Cos(rotationPathSelected / 57.29578)) + location.Latitude;
 		longi[1] = (location.Longitude - distancePathSelected / numberTurns * 0.5 * 1E-05 - location.Longitude) * Math.Cos(rotationPathSelected / 57.29578) - (location.Latitude + distancePathSelected / numberTurns * 0.86602540378443 * 1E-05 - location.Latitude) * Math.Sin(rotationPathSelected / 57.29578) + location.Longitude;
-		((VisualElement)LinePoint[2]).Rotation = 0.0 - rotationPathSelected - 30.0;
-		((VisualElement)LinePoint[1]).Rotation = 90.0 + (0.0 - rotationPathSelected);
-		((VisualElement)LinePoint[0]).Rotation = 210.0 + (0.0 - rotationPathSelected);
+		LinePoint[2].Rotation = 0.0 - rotationPathSelected - 30.0;
+		LinePoint[1].Rotation = 90.0 + (0.0 - rotationPathSelected);
+		LinePoint[0].Rotation = 210.0 + (0.0 - rotationPathSelected);
 	}
 
 	public void Pattern4()
@@ -380,10 +380,10 @@ public partial class MainPage : ContentPage
 		longi[1] = (location.Longitude + distancePathSelected / numberTurns * 0.0 * 1E-05 - location.Longitude) * Math.Cos(rotationPathSelected / 57.29578) - (location.Latitude + distancePathSelected / numberTurns * 1.4142135623731 * 1E-05 - location.Latitude) * Math.Sin(rotationPathSelected / 57.29578) + location.Longitude;
 		lat[2] = 0.0 - ((location.Longitude + distancePathSelected / numberTurns * 0.70710678118654 * 1E-05 - location.Longitude) * Math.Sin(rotationPathSelected / 57.29578) + (location.Latitude - distancePathSelected / numberTurns * 0.70710678118654 * 1E-05 - location.Latitude) * Math.Cos(rotationPathSelected / 57.29578)) + location.Latitude;
 		longi[2] = (location.Longitude - distancePathSelected / numberTurns * 0.70710678118654 * 1E-05 - location.Longitude) * Math.Cos(rotationPathSelected / 57.29578) - (location.Latitude + distancePathSelected / numberTurns * 0.70710678118654 * 1E-05 - location.Latitude) * Math.Sin(rotationPathSelected / 57.29578) + location.Longitude;
-		((VisualElement)LinePoint[3]).Rotation = 0.0 - rotationPathSelected - 45.0;
-		((VisualElement)LinePoint[1]).Rotation = 135.0 - rotationPathSelected;
-		((VisualElement)LinePoint[2]).Rotation = 45.0 - rotationPathSelected;
-		((VisualElement)LinePoint[0]).Rotation = 0.0 - rotationPathSelected - 135.0;
+		LinePoint[3].Rotation = 0.0 - rotationPathSelected - 45.0;
+		LinePoint[1].Rotation = 135.0 - rotationPathSelected;
+		LinePoint[2].Rotation = 45.0 - rotationPathSelected;
+		LinePoint[0].Rotation = 0.0 - rotationPathSelected - 135.0;
 	}
 
 	public void Pattern5()
@@ -398,10 +398,10 @@ public partial class MainPage : ContentPage
 		longi[2] = (location.Longitude - distancePathSelected / numberTurns * 0.5 * 1E-05 - location.Longitude) * Math.Cos(rotationPathSelected / 57.29578) - (location.Latitude + distancePathSelected / numberTurns * 1.53884176858762 * 1E-05 - location.Latitude) * Math.Sin(rotationPathSelected / 57.29578) + location.Longitude;
 		lat[3] = 0.0 - ((location.Longitude + distancePathSelected / numberTurns * 0.80901699437494 * 1E-05 - location.Longitude) * Math.Sin(rotationPathSelected / 57.29578) + (location.Latitude - distancePathSelected / numberTurns * 0.58778525229247 * 1E-05 - location.Latitude) * Math.Cos(rotationPathSelected / 57.29578)) + location.Latitude;
 		longi[3] = (location.Longitude - distancePathSelected / numberTurns * 0.80901699437494 * 1E-05 - location.Longitude) * Math.Cos(rotationPathSelected / 57.29578) - (location.Latitude + distancePathSelected / numberTurns * 0.58778525229247 * 1E-05 - location.Latitude) * Math.Sin(rotationPathSelected / 57.29578) + location.Longitude;
-		((VisualElement)LinePoint[4]).Rotation = 0.0 - rotationPathSelected - 54.0;
-		((VisualElement)LinePoint[3]).Rotation = 18.0 + (0.0 - rotationPathSelected);
-		((VisualElement)LinePoint[2]).Rotation = 90.0 + (0.0 - rotationPathSelected);
-		((VisualElement)LinePoint[1]).Rotation = 162.0 + (0.0 - rotationPathSelected);
-		((VisualElement)LinePoint[0]).Rotation = 234.0 + (0.0 - rotationPathSelected);
+		LinePoint[4].Rotation = 0.0 - rotationPathSelected - 54.0;
+		LinePoint[3].Rotation = 18.0 + (0.0 - rotationPathSelected);
+		LinePoint[2].Rotation = 90.0 + (0.0 - rotationPathSelected);
+		LinePoint[1].Rotation = 162.0 + (0.0 - rotationPathSelected);
+		LinePoint[0].Rotation = 234.0 + (0.0 - rotationPathSelected);
 	}
 }
