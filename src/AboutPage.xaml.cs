@@ -85,8 +85,7 @@ namespace LocoMark
         {
             try
             {
-                string email = lblEmailAbout.Text;
-                await Launcher.OpenAsync(new Uri("mailto:" + email));
+                await Launcher.OpenAsync(new Uri("mailto:" + lblEmailAbout.Text));
             }
             catch { }
 
@@ -96,8 +95,7 @@ namespace LocoMark
 
             try
             {
-                string email = lblEmailAbout.Text;
-                await Launcher.OpenAsync(new Uri("mailto:" + email));
+                await Launcher.OpenAsync(new Uri("mailto:" + lblEmailAbout.Text));
             }
             catch { }
 

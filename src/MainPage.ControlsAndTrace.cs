@@ -33,7 +33,7 @@ public partial class MainPage : ContentPage
 	private int[][] gridmap = Enumerable.Range(0, 24).Select(x => new int[14]).ToArray();
 
 	//Trace button shuffle (arrays sized for the largest pattern)
-	private Color c = Color.FromArgb("#00afff");
+	private Color findMeBorderColor = Color.FromArgb("#00afff");
 	private string[] imgUrl = { "logoresized", "shape1", "shape2", "shape3", "shape4", "shape5", "shape6" };
 	private int[] imgShapeRandom = { 0, 1, 2, 3, 4, 5, 6, 0, 0, 0, 0, 0, 0, 0 };
 	private int[] flagXP = new int[14];

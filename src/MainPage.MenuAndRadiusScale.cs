@@ -217,7 +217,7 @@ private async void RateApp()
 
     }
 
-    private async void TreasureChanged()
+    private async void ChooseRadiusScale()
     {
       try
       {
@@ -229,7 +229,7 @@ private async void RateApp()
            borderPathMain.TranslationX = 5000;  await borderPathMain.ScaleTo(0.01, 50);
            borderPathMain.IsEnabled = false;
 
-           string selectedDistType = await DisplayActionSheet("Radius Scale","Cancel", "",
+           selectedScale = await DisplayActionSheet("Radius Scale","Cancel", "",
                Math.Round(25 * distTypeSmallMultiplier) + distTypeSmall,
                Math.Round(50 * distTypeSmallMultiplier) + distTypeSmall,
                Math.Round(100 * distTypeSmallMultiplier) + distTypeSmall,
@@ -242,8 +242,6 @@ private async void RateApp()
                Math.Round(20 * distTypeMultiplier, 1) + distType,
                Math.Round(35 * distTypeMultiplier, 1) + distType,
                Math.Round(50 * distTypeMultiplier, 1) + distType);
-               
-           selectedScale = selectedDistType;
 
           if (selectedScale == Math.Round(25 * distTypeSmallMultiplier) + distTypeSmall) {CounterBtn.Text = "Radius: " + Math.Round(25 * distTypeSmallMultiplier) + distTypeSmall;
           zoomValue = 12; radiusCalc = 720000; mapRadius = 0.025;
@@ -298,7 +296,7 @@ private async void RateApp()
    {
      if(MainGrid.IndexOf(GridExit) != -1 || MainGrid.IndexOf(GridMenu) != -1 || MainGrid.IndexOf(GridPref) != -1
      || MainGrid.IndexOf(borderVictMain) != -1) return;
-     TreasureChanged();
+     ChooseRadiusScale();
   }
 
 }

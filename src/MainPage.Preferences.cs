@@ -79,10 +79,10 @@ public partial class MainPage : ContentPage
     {
         // Open Map Types
         await vMapType.TranslateTo(0, -95, 500);
-        Thickness thicknessTest = GridMapType.Margin;
-        thicknessTest.Left = 5;
-        thicknessTest.Top = 243;
-        GridMapType.Margin = thicknessTest;
+        Thickness mapTypeMargin = GridMapType.Margin;
+        mapTypeMargin.Left = 5;
+        mapTypeMargin.Top = 243;
+        GridMapType.Margin = mapTypeMargin;
     }
     public async Task Preferences()
     {

@@ -72,8 +72,7 @@ namespace LocoMark
         {
             try
             {
-                var telTxt = lbltel.Text;
-                await Launcher.OpenAsync(new Uri("tel:" + telTxt));
+                await Launcher.OpenAsync(new Uri("tel:" + lbltel.Text));
             }
             catch { }
         }
@@ -92,9 +91,7 @@ namespace LocoMark
 
                     for (int x = 1; x < 7; x++)
                     {
-                        var shape = imgShapeRandom[x];
-
-                        switch (shape)
+                        switch (imgShapeRandom[x])
                         {
                             case 0:
                                 imgShape[x].Source = imgUrl[0];
@@ -129,23 +126,22 @@ namespace LocoMark
                 await Task.Delay(0);
                 if (flagPage == 0 && flagPath != 1)
                 {
-                    btnFindMe.BorderColor = c;
+                    btnFindMe.BorderColor = findMeBorderColor;
 
                     flagPathStart = 0;
 
                     await ibtnPoint[(int)ImagesPerPattern - 1].ScaleTo(1, 5);
 
-                    var first = ibtnPoint[(int)ImagesPerPattern - 1];
+                    var lastPoint = ibtnPoint[(int)ImagesPerPattern - 1];
                     for (int i = (int)ImagesPerPattern - 1; i > 0; i--)
                     {
                         ibtnPoint[i] = ibtnPoint[i - 1];
                     }
-                    ibtnPoint[0] = first;
+                    ibtnPoint[0] = lastPoint;
 
                     for (int x = 0; x < ImagesPerPattern; x++)
                     {
                         var ibtn = ibtnPoint[x];
-                        var imgA = imgShape[x + 1];
 
                         flagXP[x + 1] = 0;
 
@@ -222,15 +218,15 @@ namespace LocoMark
                         }
                     }
 
-                    var first2 = fileXP[(int)ImagesPerPattern];
-                    var first3 = flagXP[(int)ImagesPerPattern];
+                    var lastFileXP = fileXP[(int)ImagesPerPattern];
+                    var lastFlagXP = flagXP[(int)ImagesPerPattern];
 
-                    var first5 = imgRandom[(int)ImagesPerPattern];
-                    var first6 = shapeScale[(int)ImagesPerPattern];
-                    var first7 = shapeColorRadius[(int)ImagesPerPattern];
+                    var lastImgRandom = imgRandom[(int)ImagesPerPattern];
+                    var lastShapeScale = shapeScale[(int)ImagesPerPattern];
+                    var lastShapeColorRadius = shapeColorRadius[(int)ImagesPerPattern];
 
-                    var first9 = Location[(int)ImagesPerPattern];
-                    var firstA = startLocationArray[(int)ImagesPerPattern];
+                    var lastLocation = Location[(int)ImagesPerPattern];
+                    var lastStartLocation = startLocationArray[(int)ImagesPerPattern];
 
                     for (int i = (int)ImagesPerPattern - 1; i > 0; i--)
                     {
@@ -261,13 +257,13 @@ namespace LocoMark
                         }
                     }
 
-                    fileXP[1] = first2;
-                    flagXP[1] = first3;
-                    imgRandom[1] = first5;
-                    shapeScale[1] = first6;
-                    shapeColorRadius[1] = first7;
-                    Location[1] = first9;
-                    startLocationArray[1] = firstA;
+                    fileXP[1] = lastFileXP;
+                    flagXP[1] = lastFlagXP;
+                    imgRandom[1] = lastImgRandom;
+                    shapeScale[1] = lastShapeScale;
+                    shapeColorRadius[1] = lastShapeColorRadius;
+                    Location[1] = lastLocation;
+                    startLocationArray[1] = lastStartLocation;
                 }
 
                 //the shuffle moves fileXP with the points: each tile keeps its own ScoreXP file
@@ -674,12 +670,12 @@ namespace LocoMark
                 {
                     if (!File.Exists(fileSize[1]) || !File.Exists(fileSize[2]) || !File.Exists(fileSize[3]) || !File.Exists(fileSize[4]) || !File.Exists(fileSize[5]) || !File.Exists(fileSize[6]))
                     {
-                        var success = await StoreSize.SaveSizeData(locationListSize);
+                        await StoreSize.SaveSizeData(locationListSize);
                     }
 
                     if (!File.Exists(fileColor[1]) || !File.Exists(fileColor[2]) || !File.Exists(fileColor[3]) || !File.Exists(fileColor[4]) || !File.Exists(fileColor[5]) || !File.Exists(fileColor[6]))
                     {
-                        var success = await StoreColor.SaveColorData(locationListColor);
+                        await StoreColor.SaveColorData(locationListColor);
                     }//creates files if not made already save current size and color settings
 
                     sldRed.Value = redCal;

@@ -610,25 +610,25 @@ public partial class MainPage : ContentPage
 		{
 			if (_firestoreService != null)
 			{
-				var term = await _firestoreService.Get(id);
+				var brand = await _firestoreService.Get(id);
 				BrandList.Add(new Brands
 				{
-					Name = term.Name,
-					Category = term.Category,
-					Latitude = term.Latitude,
-					Longitude = term.Longitude,
-					Description = term.Description,
-					City = term.City,
-					Province = term.Province,
-					Tel = term.Tel,
-					Email = term.Email,
-					Item1 = term.Item1,
-					Item2 = term.Item2,
-					Item3 = term.Item3,
+					Name = brand.Name,
+					Category = brand.Category,
+					Latitude = brand.Latitude,
+					Longitude = brand.Longitude,
+					Description = brand.Description,
+					City = brand.City,
+					Province = brand.Province,
+					Tel = brand.Tel,
+					Email = brand.Email,
+					Item1 = brand.Item1,
+					Item2 = brand.Item2,
+					Item3 = brand.Item3,
 					Id = id,
 					RadiusAround = SliderRadius.Value,
-					Path = term.Path,
-                    PictureUrl = term.PictureUrl,
+					Path = brand.Path,
+                    PictureUrl = brand.PictureUrl,
 				});
 				LoadMarker();
                 foreach (var fsdata in BrandList)
@@ -694,8 +694,7 @@ public partial class MainPage : ContentPage
 	{
 		try
 		{
-			var txt = lblEmail.Text;
-			await Microsoft.Maui.ApplicationModel.Launcher.OpenAsync(new Uri("mailto:" + txt));
+			await Microsoft.Maui.ApplicationModel.Launcher.OpenAsync(new Uri("mailto:" + lblEmail.Text));
 		}
 		catch { }
 	}
