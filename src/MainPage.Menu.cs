@@ -307,7 +307,7 @@ public partial class MainPage : ContentPage
         }
         else
         {
-            await CloseMenu();
+            await BuildMenu();
             Grid.SetRow(GridMenu, 2);
         }
 

@@ -13,7 +13,7 @@ namespace LocoMark;
 
 public partial class MainPage : ContentPage
 {
-    private async Task CloseMenu()
+    private async Task BuildMenu()
     {
 
         try
