@@ -71,6 +71,9 @@ public partial class MainPage : ContentPage
 
 	//Path
 	private const double PointReachedMeters = 5;
+	// A degree of longitude spans less ground than one of latitude, by the cosine of the latitude: east-west differences
+	// in degrees are scaled by this to stand for the same distance as north-south ones (on the radar and in distances).
+	private double LongitudeScale => Math.Cos(location.Latitude / 57.29578);
 	#endregion
 
 	#region My Pins On Radar
@@ -192,8 +195,14 @@ public partial class MainPage : ContentPage
 	#endregion
 
 	#region Pattern
-	private void PatternSelected() => new Action[] { null, Pattern1, Pattern2, Pattern3, Pattern4, Pattern5, Pattern6, Pattern7, Pattern8,
-		Pattern9, Pattern10, Pattern11, Pattern12, Pattern13, Pattern14, Pattern15, Pattern16, Pattern17, Pattern18, Pattern19, Pattern20 }[SelectedPattern]();
+	// The patterns lay their points out in the same degree steps east-west as north-south; the east-west offsets are
+	// widened by LongitudeScale so that the points stand as far apart on the ground as the pattern's distance says.
+	private void PatternSelected()
+	{
+		new Action[] { null, Pattern1, Pattern2, Pattern3, Pattern4, Pattern5, Pattern6, Pattern7, Pattern8,
+			Pattern9, Pattern10, Pattern11, Pattern12, Pattern13, Pattern14, Pattern15, Pattern16, Pattern17, Pattern18, Pattern19, Pattern20 }[SelectedPattern]();
+		for (int i = 0; i < ImagesPerPattern; i++) longi[i] = location.Longitude + (longi[i] - location.Longitude) / LongitudeScale;
+	}
 
 	// Places the selected pattern's points around the user and opens its panel (distance, rotation, swipe to start).
 	private void StartPattern()
@@ -257,13 +266,13 @@ public partial class MainPage : ContentPage
 				for (int i = 0; i < ImagesPerPattern; i++)
 				{
 					ibtnPoint[i].TranslationY = LinePoint[i].TranslationY = ((MainGrid.Width * lat[i] / 180) - (MainGrid.Width * location.Latitude / 180)) * 0.5 * -radiusCalc;
-					ibtnPoint[i].TranslationX = LinePoint[i].TranslationX = ((MainGrid.Width * longi[i] / 360) - (MainGrid.Width * location.Longitude / 360)) * radiusCalc;
+					ibtnPoint[i].TranslationX = LinePoint[i].TranslationX = ((MainGrid.Width * longi[i] / 360) - (MainGrid.Width * location.Longitude / 360)) * radiusCalc * LongitudeScale;
 				}
 				if (flagPathStart == 2)
 				{
 					bool star = SelectedPattern == 2 || (SelectedPattern >= 10 && SelectedPattern <= 16);
 					int next = !star ? scoreCount : flagEven % 2 == 0 ? (int)ImagesPerPattern - 1 : scoreCount / 2;
-					double meters = Math.Sqrt(Math.Pow(lat[next] - location.Latitude, 2) + Math.Pow(longi[next] - location.Longitude, 2)) * 100000;
+					double meters = Math.Sqrt(Math.Pow(lat[next] - location.Latitude, 2) + Math.Pow((longi[next] - location.Longitude) * LongitudeScale, 2)) * 100000;
 					lblDistTreasure.Text = Math.Round(meters * distTypeSmallMultiplier) + distTypeSmall;
 					if (meters <= PointReachedMeters)
 					{

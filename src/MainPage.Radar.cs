@@ -471,7 +471,7 @@ namespace LocoMark
                                 }
 
                                 PinGrid[item.Id].TranslationY = (((MainGrid.Width * item.Latitude / 180) - (MainGrid.Width * location.Latitude / 180)) * 0.5 * -radiusCalc) - 24;
-                                PinGrid[item.Id].TranslationX = ((MainGrid.Width * item.Longitude / 360) - (MainGrid.Width * location.Longitude / 360)) * radiusCalc;
+                                PinGrid[item.Id].TranslationX = ((MainGrid.Width * item.Longitude / 360) - (MainGrid.Width * location.Longitude / 360)) * radiusCalc * LongitudeScale;
 
                                 if (Math.Sqrt(PinGrid[item.Id].TranslationY * PinGrid[item.Id].TranslationY + PinGrid[item.Id].TranslationX * PinGrid[item.Id].TranslationX) <= MainGrid.Width)
                                 {
@@ -483,11 +483,11 @@ namespace LocoMark
                                     PinGrid[item.Id].Scale = 0.01;
                                 }
                                 btnDetails[item.Id].TranslationY = (((MainGrid.Width * item.Latitude / 180) - (MainGrid.Width * location.Latitude / 180)) * 0.5 * -radiusCalc) + pinLimiter;
-                                btnDetails[item.Id].TranslationX = ((MainGrid.Width * item.Longitude / 360) - (MainGrid.Width * location.Longitude / 360)) * radiusCalc;
+                                btnDetails[item.Id].TranslationX = ((MainGrid.Width * item.Longitude / 360) - (MainGrid.Width * location.Longitude / 360)) * radiusCalc * LongitudeScale;
 
                             }
 
-                            distance = Math.Sqrt((latDist - location.Latitude) * (latDist - location.Latitude) + (longDist - location.Longitude) * (longDist - location.Longitude)) * distTypeMultiplier * 100;
+                            distance = Math.Sqrt((latDist - location.Latitude) * (latDist - location.Latitude) + (longDist - location.Longitude) * (longDist - location.Longitude) * LongitudeScale * LongitudeScale) * distTypeMultiplier * 100;
 
                             if (distance <= 1)
                             {
@@ -521,7 +521,6 @@ namespace LocoMark
                             }
                         }
 
-                        lblMyPinLeft.Text = flagRemain.ToString() + " x ";
                         flagRemain = 5;
                         for (int x = 1; x < 6; x++)
                         {
@@ -568,7 +567,7 @@ namespace LocoMark
                             }
 
                             ibtnMyPin[x].TranslationY = (((MainGrid.Width * myPinLa[x] / 180) - (MainGrid.Width * location.Latitude / 180)) * 0.5 * -radiusCalc) - 24;
-                            ibtnMyPin[x].TranslationX = ((MainGrid.Width * myPinLo[x] / 360) - (MainGrid.Width * location.Longitude / 360)) * radiusCalc;
+                            ibtnMyPin[x].TranslationX = ((MainGrid.Width * myPinLo[x] / 360) - (MainGrid.Width * location.Longitude / 360)) * radiusCalc * LongitudeScale;
 
                             if (Math.Sqrt(ibtnMyPin[x].TranslationY * ibtnMyPin[x].TranslationY + ibtnMyPin[x].TranslationX * ibtnMyPin[x].TranslationX) <= MainGrid.Width)
                             {
@@ -585,10 +584,11 @@ namespace LocoMark
 
 
                             LaMyList[x].Text = Math.Round(myPinLa[x], 10).ToString();
-                            LoMyList[x].Text = Math.Round(myPinLo[x], 10).ToString() + "  •  " + Math.Round(Math.Sqrt(((myPinLa[x] - location.Latitude) * (myPinLa[x] - location.Latitude)) + ((myPinLo[x] - location.Longitude) * (myPinLo[x] - location.Longitude))) * distTypeSmallMultiplier * 100000).ToString() + distTypeSmall;
+                            LoMyList[x].Text = Math.Round(myPinLo[x], 10).ToString() + "  •  " + Math.Round(Math.Sqrt(((myPinLa[x] - location.Latitude) * (myPinLa[x] - location.Latitude)) + ((myPinLo[x] - location.Longitude) * (myPinLo[x] - location.Longitude) * LongitudeScale * LongitudeScale)) * distTypeSmallMultiplier * 100000).ToString() + distTypeSmall;
                         }
+                        lblMyPinLeft.Text = flagRemain.ToString() + " x ";
 
-                        distanceMyPin = Math.Sqrt((myPinLa[flagSeletedMyPin] - location.Latitude) * (myPinLa[flagSeletedMyPin] - location.Latitude) + (myPinLo[flagSeletedMyPin] - location.Longitude) * (myPinLo[flagSeletedMyPin] - location.Longitude)) * distTypeMultiplier * 100;
+                        distanceMyPin = Math.Sqrt((myPinLa[flagSeletedMyPin] - location.Latitude) * (myPinLa[flagSeletedMyPin] - location.Latitude) + (myPinLo[flagSeletedMyPin] - location.Longitude) * (myPinLo[flagSeletedMyPin] - location.Longitude) * LongitudeScale * LongitudeScale) * distTypeMultiplier * 100;
 
                         if (flagMyPin == 0)
                         {

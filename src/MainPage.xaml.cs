@@ -528,11 +528,11 @@ public partial class MainPage : ContentPage
 
 			if (myPinLa[flagSeletedMyPin] - location.Latitude < 0)
 			{
-				pinLimiter += 48;
+				pinLimiter = (latDist - location.Latitude > 0 ? 24 : -72) + 48;
 			}
 			else if (myPinLa[flagSeletedMyPin] - location.Latitude > 0)
 			{
-				pinLimiter += 48;
+				pinLimiter = (latDist - location.Latitude > 0 ? 24 : -72) + 48;
 			}
 			else
 			{

@@ -34,7 +34,8 @@ public class BrandTests
 	[Fact]
 	public void SelectedBrandShowsItsLiveDistance()
 	{
-		var s = Screens(WithBrand().Play(Here, "wait 3", "tap ibtnPin[0]", "wait 2", "show", "gps -33.9239 18.4241", "wait 2", "show"));
+		var s = Screens(WithBrand().Play(Here, "wait 3", "tap ibtnPin[0]", "wait 2", "show", "gps -33.9239 18.4241", "wait 2", "show",
+			FormattableString.Invariant($"gps -33.9229 {18.4241 + 0.001 / Math.Cos(-33.9229 * Math.PI / 180)}"), "wait 2", "show"));
 
 		Assert.Contains("lblSelectedPath Label: Old Clock Shop", s[0]);
 		Assert.Contains("btnDetails[0] Button: Old Clock Shop", s[0]);
@@ -42,6 +43,20 @@ public class BrandTests
 		Assert.Contains("lblDistance Label: 200\n", s[0]);
 		Assert.Contains("lblUnitIndicator Label: m\n", s[0]);
 		Assert.Contains("lblDistance Label: 100\n", s[1]);
+		Assert.Contains("lblDistance Label: 100\n", s[2]);
+	}
+
+	[Fact]
+	public void NameStaysBesideItsPinHoweverOftenAMyPinIsSelected()
+	{
+		var phone = WithBrand();
+		phone.Write("MyPin1.txt", "Home");
+		phone.Write("MyPinLa1.txt", "-33.9239");
+		phone.Write("MyPinLo1.txt", "18.4241");
+		var s = Screens(phone.Play(new[] { Here, "wait 3", "tap ibtnPin[0]" }.Concat(Enumerable.Repeat("tap ibtnMyPin[1]", 110)).Concat(new[] { "wait 2", "show" }).ToArray()));
+
+		Assert.Contains("borderDistMyPin Border", s[0]);
+		Assert.Contains("btnDetails[0] Button: Old Clock Shop", s[0]);
 	}
 
 	[Fact]

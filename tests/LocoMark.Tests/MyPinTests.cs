@@ -42,6 +42,16 @@ public class MyPinTests
 	}
 
 	[Fact]
+	public void PinsLeftCountAgreesWithThePinsOnTheRadarAtEveryTick()
+	{
+		var s = Screens(new PhoneScript().Play(new[] { Here, "wait 2" }.Concat(Drop("Home"))
+			.Concat(Enumerable.Repeat(new[] { "wait 0.1", "show" }, 20).SelectMany(x => x)).ToArray()));
+
+		Assert.Contains(s, screen => screen.Contains("ibtnMyPin[1]"));
+		Assert.All(s.Where(screen => screen.Contains("ibtnMyPin[1]")), screen => Assert.Contains("lblMyPinLeft Label: 4 x ", screen));
+	}
+
+	[Fact]
 	public void NothingIsSavedOnCancelWithoutANameOrWithoutGps()
 	{
 		var phone = new PhoneScript();
@@ -71,7 +81,8 @@ public class MyPinTests
 	public void SelectedPinShowsItsLiveDistance()
 	{
 		var s = Screens(WithPins((1, "Home", "-33.9249", "18.4241")).Play(
-			"gps -33.9239 18.4241", "wait 2", "tap ibtnMyPin[1]", "wait 2", "show", "gps -33.9229 18.4241", "wait 2", "show"));
+			"gps -33.9239 18.4241", "wait 2", "tap ibtnMyPin[1]", "wait 2", "show", "gps -33.9229 18.4241", "wait 2", "show",
+			FormattableString.Invariant($"gps -33.9249 {18.4241 + 0.002 / Math.Cos(-33.9249 * Math.PI / 180)}"), "wait 2", "show"));
 
 		Assert.Contains("borderDistMyPin Border", s[0]);
 		Assert.Contains("lblMyPin Label: Home", s[0]);
@@ -80,6 +91,7 @@ public class MyPinTests
 		Assert.Contains("lblDistMyPin Label: 100\n", s[0]);
 		Assert.Contains("lblUnitIndiMyPin Label: m\n", s[0]);
 		Assert.Contains("lblDistMyPin Label: 200\n", s[1]);
+		Assert.Contains("lblDistMyPin Label: 200\n", s[2]);
 	}
 
 	[Fact]

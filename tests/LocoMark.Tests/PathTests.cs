@@ -6,9 +6,11 @@ namespace LocoMark.Tests;
 public class PathTests
 {
 	// Pattern points around the start -33.9249, 18.4241 at the least distance: a point of Square (4, 40 m) and Antenna
-	// (2, 40 m) lies 7.07 m (0.0000707°) off the start on each axis; Line (1, 20 m) goes 20 m north.
+	// (2, 40 m) lies 7.07 m (0.0000707°) off the start on each axis; Line (1, 20 m) goes 20 m north. A metre east-west
+	// is E times the degrees of one north-south, as a degree of longitude narrows by the cosine of the latitude.
 	const double Lat = -33.9249, Lon = 18.4241, D = 0.0000707107;
-	static readonly string[] SquareWalk = { Gps(Lat + D, Lon + D), Gps(Lat + 2 * D, Lon), Gps(Lat + D, Lon - D), Gps(Lat, Lon) };
+	static readonly double E = 1 / Math.Cos(Lat * Math.PI / 180);
+	static readonly string[] SquareWalk = { Gps(Lat + D, Lon + D * E), Gps(Lat + 2 * D, Lon), Gps(Lat + D, Lon - D * E), Gps(Lat, Lon) };
 
 	static string Gps(double lat, double lon) => FormattableString.Invariant($"gps {lat} {lon}\nwait 2");
 
@@ -53,9 +55,14 @@ public class PathTests
 		var spread = Screens(new PhoneScript().Play(Place(4).Concat(new[] { "type entryDistance 80", "swipe GridPatternMain right", "wait 2", "show" }).ToArray()))[0];
 		// Turned by 45°, the first point lies 10 m due north; reaching it leaves 10 m to the next one.
 		var turned = Screens(new PhoneScript().Play(Place(4).Concat(new[] { "type entryRotation 45", "swipe GridPatternMain right", Gps(Lat + 0.0001, Lon), "show" }).ToArray()))[0];
+		// Turned by 90°, Line's point lies due west: 100 m of ground there, halfway 50 m, and standing on it wins.
+		var west = Screens(new PhoneScript().Play(Place(1).Concat(new[] { "type entryRotation 90", "type entryDistance 100", "swipe GridPatternMain right",
+			Gps(Lat, Lon - 0.0005 * E), "show", Gps(Lat, Lon - 0.001 * E), "show" }).ToArray()));
 
 		Assert.Contains("lblDistTreasure Label: 20m", spread);
 		Assert.Contains("lblDistTreasure Label: 10m", turned);
+		Assert.Contains("lblDistTreasure Label: 50m", west[0]);
+		Assert.Contains("borderVictMain Border", west[1]);
 	}
 
 	[Fact]
@@ -102,7 +109,7 @@ public class PathTests
 	public void StarPatternsGoThroughTheCentreBetweenPoints()
 	{
 		var phone = new PhoneScript();
-		string p0 = Gps(Lat + D, Lon - D), p1 = Gps(Lat + D, Lon + D), centre = Gps(Lat, Lon);
+		string p0 = Gps(Lat + D, Lon - D * E), p1 = Gps(Lat + D, Lon + D * E), centre = Gps(Lat, Lon);
 		var s = Screens(phone.Play(Place(2).Concat(new[] { "swipe GridPatternMain right", p1, "show", p0, "show", centre, "show", p1, "show", centre, "show" }).ToArray()));
 
 		Assert.Contains("lblDistTreasure Label: 14m", s[0]);
@@ -139,7 +146,7 @@ public class PathTests
 		{
 			x += Math.Cos((15 + 30 * k) * Math.PI / 180);
 			y += Math.Sin((15 + 30 * k) * Math.PI / 180);
-			script.AddRange(new[] { Gps(Lat + y * 0.001, Lon + x * 0.001), "show" });
+			script.AddRange(new[] { Gps(Lat + y * 0.001, Lon + x * 0.001 * E), "show" });
 		}
 		var s = Screens(phone.Play(script.ToArray()));
 
